@@ -1,0 +1,309 @@
+// The example host's scene runner: reads the commands of a .scene file (see README), builds the
+// objects on the stand-in engine, plays frames and input, and hands each trace line to its output.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+namespace Player
+{
+    public sealed class Scene
+    {
+        const BindingFlags Members = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+        static readonly Assembly[] Assemblies = { Assembly.Load("Game"), typeof(Host).Assembly };
+
+        readonly string folder;
+        readonly Action<string> output;
+        readonly Dictionary<string, GameObject> named = new Dictionary<string, GameObject>();
+        string prefsPath;
+        bool started;
+
+        /// folder: where the file's relative paths (prefs) start; output: one line a trace event.
+        public Scene(string folder, Action<string> output)
+        {
+            this.folder = folder;
+            this.output = output;
+        }
+
+        public void Run(IEnumerable<string> lines)
+        {
+            Host.Reset();
+            Trace.Hook = line => output($"{Time.frameCount,5} {line.Replace("\n", "\n      ")}");
+            Host.BeginLoad("");
+            try
+            {
+                foreach (string raw in lines)
+                {
+                    string line = raw.Split('#')[0].Trim();
+                    if (line.Length > 0) Execute(line);
+                }
+                Start();
+                if (prefsPath != null) PlayerPrefs.Write(prefsPath);
+            }
+            finally
+            {
+                Trace.Hook = null;
+            }
+        }
+
+        void Execute(string line)
+        {
+            string[] w = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+            string rest = line.Substring(w[0].Length).Trim();
+            switch (w[0])
+            {
+                case "level": Host.BeginLoad(w[1]); break;
+                case "prefs":
+                    prefsPath = Path.Combine(folder, rest);
+                    PlayerPrefs.Load(prefsPath);
+                    break;
+                case "pref": PlayerPrefs.Preset(w[1], PrefValue(rest.Substring(w[1].Length).Trim())); break;
+                case "screen":
+                    Screen.width = int.Parse(w[1]);
+                    Screen.height = int.Parse(w[2]);
+                    break;
+                case "platform": Application.platform = Enum.Parse<RuntimePlatform>(w[1], true); break;
+                case "reachability":
+                    Application.internetReachability = w[1] == "lan" ? NetworkReachability.ReachableViaLocalAreaNetwork
+                        : w[1] == "carrier" ? NetworkReachability.ReachableViaCarrierDataNetwork : NetworkReachability.NotReachable;
+                    break;
+                case "resource": Resources.Register(w[1], new Object { name = w[1].Split('/').Last() }); break;
+                case "object": MakeObject(line.Substring(6)); break;
+                case "set": Set(w[1], rest.Substring(w[1].Length).Trim()); break;
+                case "frames":
+                    Start();
+                    Host.Frames(int.Parse(w[1]));
+                    break;
+                case "key": Input.SetKey(w[1], w[2] == "down"); break;
+                case "axis": Input.SetAxis(w[1], Number(w[2])); break;
+                case "mouse": Input.SetMouse(Number(w[1]), Number(w[2]), w.Length > 3 ? w[3] == "down" : (bool?)null); break;
+                case "accel": Input.acceleration = (Vector3)Value(w[1], typeof(Vector3)); break;
+                case "touch" when w.Length == 5:
+                    Input.SetTouch(int.Parse(w[1]), Number(w[2]), Number(w[3]), Enum.Parse<TouchPhase>(w[4], true));
+                    break;
+                case "touch":
+                case "collide":
+                case "trigger":
+                case "exit":
+                    Host.Contact(w[0], Find(w[1]), Find(w[2]));
+                    break;
+                case "call":
+                    Start();
+                    Call(w[1], w.Length > 2 ? rest.Substring(w[1].Length).Trim() : null);
+                    break;
+                case "send":
+                    Start();
+                    if (w.Length > 3) Find(w[1]).SendMessage(w[2], Loose(rest.Substring(w[1].Length).Trim().Substring(w[2].Length).Trim()));
+                    else Find(w[1]).SendMessage(w[2]);
+                    break;
+                case "show":
+                    Start();
+                    Show(w[1]);
+                    break;
+                default: throw new FormatException($"unknown scene command: {line}");
+            }
+        }
+
+        /// The scene is built: placeholders fill what the file left unwired, then everything wakes.
+        void Start()
+        {
+            if (started) return;
+            started = true;
+            foreach (GameObject go in named.Values.ToArray())
+                foreach (Component c in go.GetComponents<Component>()) Wire(c, 0);
+            Host.EndLoad();
+        }
+
+        static void Wire(Component component, int depth)
+        {
+            if (depth > 2) return;
+            foreach (FieldInfo f in component.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+            {
+                if (!typeof(Object).IsAssignableFrom(f.FieldType) || f.FieldType.IsAbstract || f.GetValue(component) as Object) continue;
+                Object placeholder;
+                if (f.FieldType == typeof(GameObject)) placeholder = new GameObject(f.Name);
+                else if (f.FieldType == typeof(Transform)) placeholder = new GameObject(f.Name).transform;
+                else if (typeof(Component).IsAssignableFrom(f.FieldType))
+                {
+                    var part = new GameObject(f.Name).AddComponent(f.FieldType);
+                    placeholder = part;
+                    foreach (Component c in part.GetComponents<Component>()) Wire(c, depth + 1);
+                }
+                else
+                {
+                    placeholder = (Object)Activator.CreateInstance(f.FieldType, true);
+                    placeholder.name = f.Name;
+                }
+                f.SetValue(component, placeholder);
+            }
+        }
+
+        void MakeObject(string spec)
+        {
+            string[] halves = spec.Split(new[] { ':' }, 2);
+            string[] words = halves[0].Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+            var go = new GameObject(words[0]);
+            named[words[0]] = go;
+            foreach (string option in words.Skip(1))
+            {
+                string[] kv = option.Split(new[] { '=' }, 2);
+                switch (kv[0])
+                {
+                    case "tag": go.tag = kv[1]; break;
+                    case "layer": go.layer = int.Parse(kv[1]); break;
+                    case "parent": go.transform.SetParent(Find(kv[1]).transform, false); break;
+                    case "pos": go.transform.localPosition = (Vector3)Value(kv[1], typeof(Vector3)); break;
+                    case "rot": go.transform.localEulerAngles = (Vector3)Value(kv[1], typeof(Vector3)); break;
+                    case "scale": go.transform.localScale = (Vector3)Value(kv[1], typeof(Vector3)); break;
+                    case "inactive": go.SetActive(false); break;
+                    default: throw new FormatException($"unknown object option: {option}");
+                }
+            }
+            if (halves.Length > 1)
+                foreach (string type in halves[1].Split((char[])null, StringSplitOptions.RemoveEmptyEntries))
+                    if (type != "Transform") go.AddComponent(ComponentType(type));
+        }
+
+        static Type ComponentType(string name)
+        {
+            foreach (Assembly a in Assemblies)
+                foreach (Type t in a.GetTypes())
+                    if ((t.Name == name || t.FullName == name) && typeof(Component).IsAssignableFrom(t)) return t;
+            throw new FormatException($"no component named {name}");
+        }
+
+        static Type AnyType(string name)
+        {
+            foreach (Assembly a in Assemblies)
+                foreach (Type t in a.GetTypes())
+                    if (t.Name == name || t.FullName == name) return t;
+            return null;
+        }
+
+        GameObject Find(string name)
+        {
+            if (named.TryGetValue(name, out GameObject go) && go) return go;
+            go = GameObject.Find(name) ?? Host.LiveObjects().FirstOrDefault(o => o.name == name);
+            return go ?? throw new FormatException($"no object named {name}");
+        }
+
+        /// NAME.Component.member on an object, or Type.member for a static setting.
+        (object target, MemberInfo member) Member(string path)
+        {
+            string[] parts = path.Split('.');
+            if (parts.Length == 2 && !named.ContainsKey(parts[0]))
+            {
+                Type type = AnyType(parts[0]) ?? throw new FormatException($"no object or type named {parts[0]}");
+                return (null, type.GetMember(parts[1], Members).First());
+            }
+            Component component = Find(parts[0]).GetComponent(parts[1]) ?? throw new FormatException($"{parts[0]} has no {parts[1]}");
+            for (Type t = component.GetType(); t != null; t = t.BaseType)
+            {
+                MemberInfo m = t.GetMember(parts[2], Members | BindingFlags.DeclaredOnly).FirstOrDefault(x => x is FieldInfo || x is PropertyInfo);
+                if (m != null) return (component, m);
+            }
+            throw new FormatException($"{parts[1]} has no member {parts[2]}");
+        }
+
+        void Set(string path, string text)
+        {
+            (object target, MemberInfo member) = Member(path);
+            if (member is FieldInfo f) f.SetValue(target, Value(text, f.FieldType));
+            else ((PropertyInfo)member).SetValue(target, Value(text, ((PropertyInfo)member).PropertyType));
+        }
+
+        void Show(string path)
+        {
+            if (!path.Contains('.'))
+            {
+                GameObject go = Find(path);
+                output($"{Time.frameCount,5} show {path}: position {go.transform.position} rotation {go.transform.eulerAngles} active {(go.activeInHierarchy ? "true" : "false")}");
+                return;
+            }
+            (object target, MemberInfo member) = Member(path);
+            object value = member is FieldInfo f ? f.GetValue(target) : ((PropertyInfo)member).GetValue(target);
+            string text = value is IEnumerable list && !(value is string) ? "[" + string.Join(", ", list.Cast<object>()) + "]" : value?.ToString() ?? "null";
+            output($"{Time.frameCount,5} show {path} = {text}");
+        }
+
+        void Call(string path, string arg)
+        {
+            string[] parts = path.Split('.');
+            Component component = Find(parts[0]).GetComponent(parts[1]) ?? throw new FormatException($"{parts[0]} has no {parts[1]}");
+            MethodInfo method = component.GetType().GetMethods(Members & ~BindingFlags.Static)
+                .Where(m => m.Name == parts[2] && m.GetParameters().Length == (arg == null ? 0 : 1))
+                .FirstOrDefault() ?? throw new FormatException($"{parts[1]} has no method {parts[2]}");
+            object[] args = arg == null ? null : new[] { Value(arg, method.GetParameters()[0].ParameterType) };
+            try
+            {
+                object result = method.Invoke(component, args);
+                if (result is IEnumerator routine && component is MonoBehaviour behaviour) behaviour.StartCoroutine(routine);
+            }
+            catch (TargetInvocationException e)
+            {
+                Debug.LogError($"{e.InnerException.GetType().Name}: {e.InnerException.Message}");
+            }
+        }
+
+        static float Number(string text) => float.Parse(text, CultureInfo.InvariantCulture);
+
+        static object PrefValue(string text) =>
+            int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i) ? i
+            : text.Contains('.') && float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : (object)text;
+
+        /// A message argument as a script would send it: int, float (with a dot), bool or text.
+        static object Loose(string text) => text == "true" ? true : text == "false" ? false : PrefValue(text);
+
+        object Value(string text, Type type)
+        {
+            if (type.IsArray && text.StartsWith("[") && text.EndsWith("]"))
+            {
+                Type element = type.GetElementType();
+                var array = Array.CreateInstance(element, int.Parse(text.Substring(1, text.Length - 2)));
+                for (int i = 0; i < array.Length; i++) array.SetValue(Placeholder(element, $"{element.Name}{i}"), i);
+                return array;
+            }
+            if (type.IsArray)
+            {
+                string[] items = text.Split(',');
+                var array = Array.CreateInstance(type.GetElementType(), items.Length);
+                for (int i = 0; i < items.Length; i++) array.SetValue(Value(items[i].Trim(), type.GetElementType()), i);
+                return array;
+            }
+            if (text.StartsWith("@"))
+            {
+                string[] parts = text.Substring(1).Split('.');
+                GameObject go = Find(parts[0]);
+                if (parts.Length > 1) return go.GetComponent(parts[1]);
+                if (type == typeof(GameObject) || type == typeof(Object) || type == typeof(object)) return go;
+                return go.GetComponent(type);
+            }
+            if (type == typeof(string) || type == typeof(object)) return text;
+            if (type == typeof(bool)) return bool.Parse(text);
+            if (type.IsEnum) return Enum.Parse(type, text, true);
+            if (type == typeof(Vector3) || type == typeof(Vector2) || type == typeof(Color) || type == typeof(Quaternion))
+            {
+                float[] n = text.Split(',').Select(Number).ToArray();
+                if (type == typeof(Vector2)) return new Vector2(n[0], n[1]);
+                if (type == typeof(Color)) return new Color(n[0], n[1], n[2], n.Length > 3 ? n[3] : 1f);
+                if (type == typeof(Quaternion)) return Quaternion.Euler(n[0], n[1], n[2]);
+                return new Vector3(n[0], n[1], n[2]);
+            }
+            return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+        }
+
+        static object Placeholder(Type type, string name)
+        {
+            if (type == typeof(GameObject)) return new GameObject(name);
+            if (typeof(Component).IsAssignableFrom(type)) return type == typeof(Transform) ? new GameObject(name).transform : new GameObject(name).AddComponent(type);
+            var placeholder = (Object)Activator.CreateInstance(type, true);
+            placeholder.name = name;
+            return placeholder;
+        }
+    }
+}

@@ -1,0 +1,18 @@
+// Stand-in for NGUI's UILabel: a label's text, traced when it changes (the text is not rendered).
+using UnityEngine;
+
+public class UILabel : MonoBehaviour
+{
+    string shown = "";
+
+    public string text
+    {
+        get => shown;
+        set
+        {
+            if (shown == value) return;
+            shown = value;
+            Trace.Write($"text {name}: {value}");
+        }
+    }
+}

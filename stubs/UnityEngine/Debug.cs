@@ -1,0 +1,15 @@
+// Stand-in for UnityEngine.Debug: the log goes to the trace; drawn debug lines are not rendered.
+namespace UnityEngine
+{
+    public static class Debug
+    {
+        public static void Log(object message) => Trace.Write("log: " + Text(message));
+        public static void Log(object message, Object context) => Log(message);
+        public static void LogWarning(object message) => Trace.Write("warning: " + Text(message));
+        public static void LogError(object message) => Trace.Write("error: " + Text(message));
+        public static void DrawRay(Vector3 start, Vector3 dir) { }
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
+
+        static string Text(object message) => message == null ? "Null" : message.ToString();
+    }
+}
