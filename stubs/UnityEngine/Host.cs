@@ -34,9 +34,6 @@ namespace UnityEngine
         /// Builds a level's objects when Application.LoadLevel reaches it (the host's scenes).
         public static Action<string> LevelBuilder;
 
-        /// Steps of the physics stand-in, run after FixedUpdate.
-        internal static Action FixedStep;
-
         /// Forgets the scene, time, input, prefs and resources: a fresh start of the game.
         public static void Reset()
         {
@@ -119,7 +116,6 @@ namespace UnityEngine
             if (Time.timeScale > 0f)
             {
                 Broadcast("FixedUpdate");
-                FixedStep?.Invoke();
                 Resume(Wait.FixedUpdate);
             }
             DeliverContacts();
@@ -190,15 +186,14 @@ namespace UnityEngine
         internal static void Message(MonoBehaviour b, string name, bool hasArg, object arg)
         {
             MethodInfo[] methods = Methods(b.GetType(), name);
-            if (methods.Length == 0) return;
-            MethodInfo withArg = hasArg ? methods.FirstOrDefault(m => m.GetParameters().Length == 1 && Accepts(m.GetParameters()[0], arg)) : null;
+            (MethodInfo withArg, MethodInfo bare) = Pick(methods, hasArg, arg);
             if (withArg != null) Call(b, withArg, new[] { arg });
-            else
-            {
-                MethodInfo bare = methods.FirstOrDefault(m => m.GetParameters().Length == 0);
-                if (bare != null) Call(b, bare, null);
-            }
+            else if (bare != null) Call(b, bare, null);
         }
+
+        static (MethodInfo withArg, MethodInfo bare) Pick(MethodInfo[] methods, bool hasArg, object arg) =>
+            (hasArg ? methods.FirstOrDefault(m => m.GetParameters().Length == 1 && Accepts(m.GetParameters()[0], arg)) : null,
+             methods.FirstOrDefault(m => m.GetParameters().Length == 0));
 
         internal static void Call(MonoBehaviour b, MethodInfo method, object[] args)
         {
@@ -233,8 +228,7 @@ namespace UnityEngine
                     MethodInfo[] methods = Methods(b.GetType(), name);
                     if (methods.Length == 0) continue;
                     received = true;
-                    MethodInfo withArg = hasArg ? methods.FirstOrDefault(m => m.GetParameters().Length == 1 && Accepts(m.GetParameters()[0], arg)) : null;
-                    MethodInfo bare = methods.FirstOrDefault(m => m.GetParameters().Length == 0);
+                    (MethodInfo withArg, MethodInfo bare) = Pick(methods, hasArg, arg);
                     if (withArg != null) Call(b, withArg, new[] { arg });
                     else if (bare != null) Call(b, bare, null);
                     else if (hasArg)
