@@ -246,7 +246,7 @@ namespace Player
             }
             catch (TargetInvocationException e)
             {
-                Debug.LogError($"{e.InnerException.GetType().Name}: {e.InnerException.Message}");
+                Debug.LogException(e.InnerException);
             }
         }
 

@@ -7,6 +7,9 @@ namespace UnityEngine
         public static void Log(object message, Object context) => Log(message);
         public static void LogWarning(object message) => Trace.Write("warning: " + Text(message));
         public static void LogError(object message) => Trace.Write("error: " + Text(message));
+        public static void LogException(System.Exception exception) =>
+            LogError($"{exception.GetType().Name}: {exception.Message}{(exception.TargetSite != null ? $" (at {exception.TargetSite.DeclaringType?.Name}.{exception.TargetSite.Name})" : "")}");
+
         public static void DrawRay(Vector3 start, Vector3 dir) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 

@@ -31,9 +31,6 @@ namespace UnityEngine
         internal static double time, levelLoadTime;
         internal static string levelName = "";
 
-        /// Builds a level's objects when Application.LoadLevel reaches it (the host's scenes).
-        public static Action<string> LevelBuilder;
-
         /// Forgets the scene, time, input, prefs and resources: a fresh start of the game.
         public static void Reset()
         {
@@ -49,7 +46,6 @@ namespace UnityEngine
             frameCount = 0;
             time = levelLoadTime = 0;
             levelName = "";
-            LevelBuilder = null;
             Time.timeScale = 1f;
             Time.fixedDeltaTime = 0.02f;
             Input.Reset();
@@ -195,7 +191,7 @@ namespace UnityEngine
             (hasArg ? methods.FirstOrDefault(m => m.GetParameters().Length == 1 && Accepts(m.GetParameters()[0], arg)) : null,
              methods.FirstOrDefault(m => m.GetParameters().Length == 0));
 
-        internal static void Call(MonoBehaviour b, MethodInfo method, object[] args)
+        static void Call(MonoBehaviour b, MethodInfo method, object[] args)
         {
             object result;
             try
@@ -204,16 +200,10 @@ namespace UnityEngine
             }
             catch (TargetInvocationException e)
             {
-                LogException(e.InnerException);
+                Debug.LogException(e.InnerException);
                 return;
             }
             if (result is IEnumerator routine && method.ReturnType == typeof(IEnumerator)) StartCoroutine(b, routine, null);
-        }
-
-        internal static void LogException(Exception e)
-        {
-            string where = e.TargetSite != null ? $" (at {e.TargetSite.DeclaringType?.Name}.{e.TargetSite.Name})" : "";
-            Debug.LogError($"{e.GetType().Name}: {e.Message}{where}");
         }
 
         /// SendMessage as Unity does it: every behaviour of an active object with a method of that
@@ -247,35 +237,34 @@ namespace UnityEngine
         static void Wake(GameObject go)
         {
             foreach (Component c in go.components.ToArray())
-            {
-                if (!(c is MonoBehaviour b) || b.destroyed || !go.activeInHierarchy) continue;
-                if (!b.awoken)
-                {
-                    b.awoken = true;
-                    Message(b, "Awake");
-                }
-                if (b.enabled && !b.destroyed && go.activeInHierarchy) Message(b, "OnEnable");
-            }
+                if (c is MonoBehaviour b) Wake(b);
         }
 
+        static void Wake(MonoBehaviour b)
+        {
+            if (b.destroyed || !b.gameObject.activeInHierarchy) return;
+            if (!b.awoken)
+            {
+                b.awoken = true;
+                Message(b, "Awake");
+            }
+            if (b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) Message(b, "OnEnable");
+        }
+
+        /// The object went inactive: OnDisable, and its behaviours' coroutines stop.
         static void Sleep(GameObject go)
         {
             foreach (Component c in go.components.ToArray())
-                if (c is MonoBehaviour b && b.awoken && b.enabled && !b.destroyed)
+                if (c is MonoBehaviour b && b.awoken && !b.destroyed)
                 {
-                    Message(b, "OnDisable");
+                    if (b.enabled) Message(b, "OnDisable");
                     StopCoroutines(b, r => true);
                 }
         }
 
         internal static void Added(Component component)
         {
-            if (!loading && component is MonoBehaviour b && component.gameObject.activeInHierarchy)
-            {
-                b.awoken = true;
-                Message(b, "Awake");
-                if (b.enabled && !b.destroyed) Message(b, "OnEnable");
-            }
+            if (!loading && component is MonoBehaviour b) Wake(b);
         }
 
         internal static List<(GameObject go, bool wasActive)> ActiveStates(GameObject root)
@@ -303,7 +292,7 @@ namespace UnityEngine
 
         internal static void EnabledChanged(Behaviour behaviour)
         {
-            if (behaviour.GetType().Assembly == typeof(Host).Assembly)
+            if (!loading && behaviour.GetType().Assembly == typeof(Host).Assembly)
                 Trace.Write($"enabled {behaviour.name}.{behaviour.GetType().Name} {(behaviour.enabled ? "true" : "false")}");
             if (loading || !(behaviour is MonoBehaviour b) || !b.awoken || !behaviour.gameObject.activeInHierarchy) return;
             Message(b, behaviour.enabled ? "OnEnable" : "OnDisable");
@@ -382,8 +371,8 @@ namespace UnityEngine
             foreach (var pair in map)
                 if (pair.Key is Component) CopyFields(pair.Key, pair.Value, map);
             clone.name = source.name + "(Clone)";
-            if (position.HasValue) clone.transform.position = position.Value;
-            if (rotation.HasValue) clone.transform.rotation = rotation.Value;
+            clone.transform.position = position ?? source.transform.position;
+            clone.transform.rotation = rotation ?? source.transform.rotation;
             Trace.Write($"instantiate {clone.name}");
             if (!loading)
                 foreach ((GameObject go, bool active) in ActiveStates(clone))
@@ -477,16 +466,13 @@ namespace UnityEngine
             var found = new List<T>();
             void Walk(GameObject g)
             {
-                if (!includeInactive && !g.activeInHierarchy) return;
+                if (children && !includeInactive && !g.activeInHierarchy) return;
                 foreach (Component c in g.components)
                     if (!c.destroyed && c is T match) found.Add(match);
                 if (children)
                     foreach (Transform child in g.transform.children) Walk(child.gameObject);
             }
-            if (children) Walk(go);
-            else
-                foreach (Component c in go.components)
-                    if (!c.destroyed && c is T match) found.Add(match);
+            Walk(go);
             return found.ToArray();
         }
 
@@ -536,7 +522,7 @@ namespace UnityEngine
                 }
                 catch (Exception e)
                 {
-                    LogException(e);
+                    Debug.LogException(e);
                     c.done = true;
                     coroutines.Remove(c);
                     return;
@@ -681,7 +667,6 @@ namespace UnityEngine
             doomed.RemoveAll(d => !d.target);
             BeginLoad(level);
             levelLoadTime = time;
-            LevelBuilder?.Invoke(level);
             EndLoad();
             foreach (AsyncOperation op in loads) op.isDone = true;
             loads.Clear();
