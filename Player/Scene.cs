@@ -54,15 +54,16 @@ namespace Player
         void Execute(string line)
         {
             string[] w = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-            string rest = line.Substring(w[0].Length).Trim();
+            // The text after the first n words, spaces kept.
+            string Rest(int n) => line.Split((char[])null, n + 1, StringSplitOptions.RemoveEmptyEntries).ElementAtOrDefault(n);
             switch (w[0])
             {
                 case "level": Host.BeginLoad(w[1]); break;
                 case "prefs":
-                    prefsPath = Path.Combine(folder, rest);
+                    prefsPath = Path.Combine(folder, Rest(1));
                     PlayerPrefs.Load(prefsPath);
                     break;
-                case "pref": PlayerPrefs.Preset(w[1], PrefValue(rest.Substring(w[1].Length).Trim())); break;
+                case "pref": PlayerPrefs.Preset(w[1], PrefValue(Rest(2))); break;
                 case "screen":
                     Screen.width = int.Parse(w[1]);
                     Screen.height = int.Parse(w[2]);
@@ -73,8 +74,8 @@ namespace Player
                         : w[1] == "carrier" ? NetworkReachability.ReachableViaCarrierDataNetwork : NetworkReachability.NotReachable;
                     break;
                 case "resource": Resources.Register(w[1], new Object { name = w[1].Split('/').Last() }); break;
-                case "object": MakeObject(line.Substring(6)); break;
-                case "set": Set(w[1], rest.Substring(w[1].Length).Trim()); break;
+                case "object": MakeObject(Rest(1)); break;
+                case "set": Set(w[1], Rest(2)); break;
                 case "frames":
                     Start();
                     Host.Frames(int.Parse(w[1]));
@@ -94,11 +95,11 @@ namespace Player
                     break;
                 case "call":
                     Start();
-                    Call(w[1], w.Length > 2 ? rest.Substring(w[1].Length).Trim() : null);
+                    Call(w[1], Rest(2));
                     break;
                 case "send":
                     Start();
-                    if (w.Length > 3) Find(w[1]).SendMessage(w[2], Loose(rest.Substring(w[1].Length).Trim().Substring(w[2].Length).Trim()));
+                    if (w.Length > 3) Find(w[1]).SendMessage(w[2], Loose(Rest(3)));
                     else Find(w[1]).SendMessage(w[2]);
                     break;
                 case "show":
@@ -125,21 +126,10 @@ namespace Player
             foreach (FieldInfo f in component.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
                 if (!typeof(Object).IsAssignableFrom(f.FieldType) || f.FieldType.IsAbstract || f.GetValue(component) as Object) continue;
-                Object placeholder;
-                if (f.FieldType == typeof(GameObject)) placeholder = new GameObject(f.Name);
-                else if (f.FieldType == typeof(Transform)) placeholder = new GameObject(f.Name).transform;
-                else if (typeof(Component).IsAssignableFrom(f.FieldType))
-                {
-                    var part = new GameObject(f.Name).AddComponent(f.FieldType);
-                    placeholder = part;
-                    foreach (Component c in part.GetComponents<Component>()) Wire(c, depth + 1);
-                }
-                else
-                {
-                    placeholder = (Object)Activator.CreateInstance(f.FieldType, true);
-                    placeholder.name = f.Name;
-                }
+                object placeholder = Placeholder(f.FieldType, f.Name);
                 f.SetValue(component, placeholder);
+                if (placeholder is Component part && !(part is Transform))
+                    foreach (Component c in part.GetComponents<Component>()) Wire(c, depth + 1);
             }
         }
 
@@ -169,21 +159,11 @@ namespace Player
                     if (type != "Transform") go.AddComponent(ComponentType(type));
         }
 
-        static Type ComponentType(string name)
-        {
-            foreach (Assembly a in Assemblies)
-                foreach (Type t in a.GetTypes())
-                    if ((t.Name == name || t.FullName == name) && typeof(Component).IsAssignableFrom(t)) return t;
-            throw new FormatException($"no component named {name}");
-        }
+        static Type ComponentType(string name) =>
+            AnyType(name, typeof(Component)) ?? throw new FormatException($"no component named {name}");
 
-        static Type AnyType(string name)
-        {
-            foreach (Assembly a in Assemblies)
-                foreach (Type t in a.GetTypes())
-                    if (t.Name == name || t.FullName == name) return t;
-            return null;
-        }
+        static Type AnyType(string name, Type kind) =>
+            Assemblies.SelectMany(a => a.GetTypes()).FirstOrDefault(t => (t.Name == name || t.FullName == name) && kind.IsAssignableFrom(t));
 
         GameObject Find(string name)
         {
@@ -198,7 +178,7 @@ namespace Player
             string[] parts = path.Split('.');
             if (parts.Length == 2 && !named.ContainsKey(parts[0]))
             {
-                Type type = AnyType(parts[0]) ?? throw new FormatException($"no object or type named {parts[0]}");
+                Type type = AnyType(parts[0], typeof(object)) ?? throw new FormatException($"no object or type named {parts[0]}");
                 return (null, type.GetMember(parts[1], Members).First());
             }
             Component component = Find(parts[0]).GetComponent(parts[1]) ?? throw new FormatException($"{parts[0]} has no {parts[1]}");
