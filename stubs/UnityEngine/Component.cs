@@ -70,8 +70,8 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(string methodName, object value)
         {
-            var method = GetType().GetMethod(methodName, Host.AnyInstance);
-            if (method == null || method.ReturnType != typeof(IEnumerator))
+            var method = Array.Find(Host.Methods(GetType(), methodName), m => m.ReturnType == typeof(IEnumerator));
+            if (method == null)
             {
                 Debug.LogError($"Coroutine '{methodName}' couldn't be started!");
                 return null;

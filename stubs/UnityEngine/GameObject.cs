@@ -57,9 +57,15 @@ namespace UnityEngine
         {
             if (activeFlag == value || destroyed) return;
             var before = Host.ActiveStates(this);
-            activeFlag = value;
-            if (!Host.loading) Trace.Write($"active {name} {(value ? "true" : "false")}");
+            SetFlag(value);
             Host.ActiveChanged(before);
+        }
+
+        void SetFlag(bool state)
+        {
+            if (activeFlag == state) return;
+            activeFlag = state;
+            if (!Host.loading) Trace.Write($"active {name} {(state ? "true" : "false")}");
         }
 
         /// Unity 3's call: sets this object and every child below it.
@@ -72,11 +78,7 @@ namespace UnityEngine
 
         static void SetFlagRecursively(GameObject go, bool state)
         {
-            if (go.activeFlag != state)
-            {
-                go.activeFlag = state;
-                if (!Host.loading) Trace.Write($"active {go.name} {(state ? "true" : "false")}");
-            }
+            go.SetFlag(state);
             foreach (Transform child in go.transform.children) SetFlagRecursively(child.gameObject, state);
         }
 

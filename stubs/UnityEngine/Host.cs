@@ -12,7 +12,7 @@ namespace UnityEngine
 {
     public static class Host
     {
-        internal const BindingFlags AnyInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+        const BindingFlags AnyInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
         const double Tolerance = 1E-06;
 
         static readonly List<GameObject> objects = new List<GameObject>();
