@@ -81,7 +81,7 @@ namespace Player
                     Host.Frames(int.Parse(w[1]));
                     break;
                 case "key": Input.SetKey(w[1], w[2] == "down"); break;
-                case "axis": Input.SetAxis(w[1], Number(w[2])); break;
+                case "axis": Input.SetAxis(string.Join(" ", w[1..^1]), Number(w[^1])); break;
                 case "mouse": Input.SetMouse(Number(w[1]), Number(w[2]), w.Length > 3 ? w[3] == "down" : (bool?)null); break;
                 case "accel": Input.acceleration = (Vector3)Value(w[1], typeof(Vector3)); break;
                 case "touch" when w.Length == 5:
@@ -182,12 +182,29 @@ namespace Player
                 return (null, type.GetMember(parts[1], Members).First());
             }
             Component component = Find(parts[0]).GetComponent(parts[1]) ?? throw new FormatException($"{parts[0]} has no {parts[1]}");
-            for (Type t = component.GetType(); t != null; t = t.BaseType)
+            (object target, MemberInfo member) = (component, Field(component.GetType(), parts[2]));
+            // Deeper parts reach into a serialized class or an array element: caches.0.prefab.
+            for (int i = 3; i < parts.Length; i++)
             {
-                MemberInfo m = t.GetMember(parts[2], Members | BindingFlags.DeclaredOnly).FirstOrDefault(x => x is FieldInfo || x is PropertyInfo);
-                if (m != null) return (component, m);
+                target = member is FieldInfo f ? f.GetValue(target) : ((PropertyInfo)member).GetValue(target);
+                if (int.TryParse(parts[i], out int index))
+                {
+                    target = ((IList)target)[index];
+                    i++;
+                }
+                member = Field(target.GetType(), parts[i]);
             }
-            throw new FormatException($"{parts[1]} has no member {parts[2]}");
+            return (target, member);
+        }
+
+        static MemberInfo Field(Type type, string name)
+        {
+            for (Type t = type; t != null; t = t.BaseType)
+            {
+                MemberInfo m = t.GetMember(name, Members | BindingFlags.DeclaredOnly).FirstOrDefault(x => x is FieldInfo || x is PropertyInfo);
+                if (m != null) return m;
+            }
+            throw new FormatException($"{type.Name} has no member {name}");
         }
 
         void Set(string path, string text)
@@ -266,12 +283,13 @@ namespace Player
             if (type == typeof(string) || type == typeof(object)) return text;
             if (type == typeof(bool)) return bool.Parse(text);
             if (type.IsEnum) return Enum.Parse(type, text, true);
-            if (type == typeof(Vector3) || type == typeof(Vector2) || type == typeof(Color) || type == typeof(Quaternion))
+            if (type == typeof(Vector3) || type == typeof(Vector2) || type == typeof(Color) || type == typeof(Quaternion) || type == typeof(Rect))
             {
                 float[] n = text.Split(',').Select(Number).ToArray();
                 if (type == typeof(Vector2)) return new Vector2(n[0], n[1]);
                 if (type == typeof(Color)) return new Color(n[0], n[1], n[2], n.Length > 3 ? n[3] : 1f);
                 if (type == typeof(Quaternion)) return Quaternion.Euler(n[0], n[1], n[2]);
+                if (type == typeof(Rect)) return new Rect(n[0], n[1], n[2], n[3]);
                 return new Vector3(n[0], n[1], n[2]);
             }
             return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
@@ -281,6 +299,7 @@ namespace Player
         {
             if (type == typeof(GameObject)) return new GameObject(name);
             if (typeof(Component).IsAssignableFrom(type)) return type == typeof(Transform) ? new GameObject(name).transform : new GameObject(name).AddComponent(type);
+            if (!typeof(Object).IsAssignableFrom(type)) return Activator.CreateInstance(type);
             var placeholder = (Object)Activator.CreateInstance(type, true);
             placeholder.name = name;
             return placeholder;

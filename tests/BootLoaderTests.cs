@@ -7,13 +7,6 @@ using Xunit;
 
 public class BootLoaderTests
 {
-    static List<string> Play(string folder, params string[] scene)
-    {
-        var trace = new List<string>();
-        new Player.Scene(folder, trace.Add).Run(scene);
-        return trace;
-    }
-
     static string[] BootScene()
     {
         string dir = Directory.GetCurrentDirectory();
@@ -26,12 +19,12 @@ public class BootLoaderTests
     {
         string folder = Directory.CreateTempSubdirectory().FullName;
 
-        List<string> first = Play(folder, BootScene());
+        List<string> first = SceneRun.Play(folder, BootScene());
         Assert.Contains("  151 pref CutSceneLoaded = 0", first);
         Assert.Contains("  151 load level CutScene01", first);
         Assert.DoesNotContain(first, line => line.Contains("load level") && !line.StartsWith("  151"));
 
-        List<string> later = Play(folder, BootScene());
+        List<string> later = SceneRun.Play(folder, BootScene());
         Assert.Contains("  151 load level Menu", later);
         Assert.DoesNotContain(later, line => line.Contains("CutScene01"));
     }
@@ -41,12 +34,12 @@ public class BootLoaderTests
     {
         try
         {
-            List<string> noStorage = Play(".", "platform Android", "set GooglePlayDownloader.ExternalStorageAvailable false",
+            List<string> noStorage = SceneRun.Play(".", "platform Android", "set GooglePlayDownloader.ExternalStorageAvailable false",
                 "object Loader : DownloadObbExample", "frames 300");
             Assert.Contains("    1 text Message: You must have external Storage\n      To Download the game assets", noStorage);
             Assert.DoesNotContain(noStorage, line => line.Contains("load level"));
 
-            List<string> download = Play(".", "platform Android", "set GooglePlayDownloader.ExternalStorageAvailable true",
+            List<string> download = SceneRun.Play(".", "platform Android", "set GooglePlayDownloader.ExternalStorageAvailable true",
                 "set GooglePlayDownloader.MainOBBPresent false", "object Loader : DownloadObbExample",
                 "frames 100", "resource Menu/LightmapFar-0", "frames 60");
             Assert.Contains("    1 text Message: Downloading game assets\n      please stay tuned!", download);

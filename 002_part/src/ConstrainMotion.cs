@@ -24,7 +24,7 @@ public class ConstrainMotion : MonoBehaviour
         Vector3 localVelocity = this.transform.InverseTransformDirection(this.GetComponent<Rigidbody>().velocity);
         if (!this.xMotion)
         {
-            localVelocity.x = 1;
+            localVelocity.x = 0;
         }
         if (!this.yMotion)
         {
@@ -32,7 +32,7 @@ public class ConstrainMotion : MonoBehaviour
         }
         if (!this.zMotion)
         {
-            localVelocity.z = 1;
+            localVelocity.z = 0;
         }
         this.GetComponent<Rigidbody>().AddRelativeForce( -localVelocity, ForceMode.VelocityChange);
         return;

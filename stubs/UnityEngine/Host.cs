@@ -112,6 +112,7 @@ namespace UnityEngine
             if (Time.timeScale > 0f)
             {
                 Broadcast("FixedUpdate");
+                foreach (Rigidbody body in FindLive(typeof(Rigidbody))) body.Step();
                 Resume(Wait.FixedUpdate);
             }
             DeliverContacts();
@@ -650,10 +651,12 @@ namespace UnityEngine
             bool trigger = kind == "trigger" || (kind != "collide" && ((mine && mine.isTrigger) || (theirs && theirs.isTrigger)));
             string phase = kind == "exit" ? "Exit" : kind == "touch" ? "Stay" : "Enter";
             string message = (trigger ? "OnTrigger" : "OnCollision") + phase;
-            object arg = trigger ? (object)theirs : new Collision(theirs, other);
+            object arg = trigger ? (object)theirs : new Collision(theirs, other, Velocity(self) - Velocity(other));
             foreach (Component c in self.components.ToArray())
                 if (c is MonoBehaviour b && !b.destroyed) Message(b, message, true, arg);
         }
+
+        static Vector3 Velocity(GameObject go) => go.GetComponent<Rigidbody>() is Rigidbody body && body ? body.velocity : Vector3.zero;
 
         // ---- levels ----
 

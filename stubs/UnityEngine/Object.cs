@@ -18,6 +18,8 @@ namespace UnityEngine
             set => objectName = value;
         }
 
+        public HideFlags hideFlags { get; set; }
+
         public int GetInstanceID() => id;
 
         public static void Destroy(Object obj) => Destroy(obj, 0f);
@@ -53,7 +55,14 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
 
-        public static Object[] FindObjectsOfType(Type type) => new List<Object>(Host.FindLive(type)).ToArray();
+        // The array is of the type asked for, so a script may cast it: `as GUITexture[]`.
+        public static Object[] FindObjectsOfType(Type type)
+        {
+            var found = new List<Object>(Host.FindLive(type));
+            var array = (Object[])Array.CreateInstance(type, found.Count);
+            found.CopyTo(array);
+            return array;
+        }
 
         public static T[] FindObjectsOfType<T>() where T : Object
         {

@@ -166,6 +166,9 @@ namespace UnityEngine
             rotation = turn * rotation;
         }
 
+        // The old form: about an axis through the transform's own position.
+        public void RotateAround(Vector3 axis, float angle) => Rotate(axis, angle, Space.World);
+
         public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
         public void LookAt(Transform target, Vector3 worldUp) => LookAt(target.position, worldUp);
         public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);

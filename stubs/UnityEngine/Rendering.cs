@@ -1,0 +1,154 @@
+// Stand-in for UnityEngine's rendering parts: textures, materials, renderers, meshes, lights and
+// cameras keep their state; nothing is drawn. A camera maps between world and screen points with
+// its perspective, as Unity does; quality and device facts are set by the host.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Texture : Object
+    {
+    }
+
+    public class Texture2D : Texture
+    {
+    }
+
+    public class RenderTexture : Texture
+    {
+        public RenderTexture(int width, int height, int depth) { }
+
+        public bool isPowerOfTwo { get; set; }
+        public bool isCubemap { get; set; }
+        public bool useMipMap { get; set; }
+    }
+
+    public class Material : Object
+    {
+        readonly Dictionary<string, object> properties = new Dictionary<string, object>();
+
+        Material() { }
+
+        public Material(Material source)
+        {
+            name = source.name;
+            foreach (var entry in source.properties) properties[entry.Key] = entry.Value;
+        }
+
+        public Color color
+        {
+            get => GetColor("_Color");
+            set => SetColor("_Color", value);
+        }
+
+        public Color GetColor(string propertyName) => properties.TryGetValue(propertyName, out object c) ? (Color)c : Color.white;
+        public void SetColor(string propertyName, Color color) => properties[propertyName] = color;
+        public void SetTexture(string propertyName, Texture texture) => properties[propertyName] = texture;
+        public Vector2 GetTextureOffset(string propertyName) => properties.TryGetValue(propertyName + "_Offset", out object o) ? (Vector2)o : Vector2.zero;
+        public void SetTextureOffset(string propertyName, Vector2 offset) => properties[propertyName + "_Offset"] = offset;
+    }
+
+    public class Renderer : Behaviour
+    {
+        public Material sharedMaterial;
+        bool ownMaterial;
+
+        // The first use of material gives this renderer its own copy, as Unity does.
+        public Material material
+        {
+            get
+            {
+                if (!ownMaterial && sharedMaterial)
+                {
+                    sharedMaterial = new Material(sharedMaterial) { name = sharedMaterial.name + " (Instance)" };
+                    ownMaterial = true;
+                }
+                return sharedMaterial;
+            }
+        }
+
+        public Material[] materials => new[] { material };
+    }
+
+    public class Mesh : Object
+    {
+        public Vector3[] vertices = new Vector3[0];
+        public int[] triangles = new int[0];
+    }
+
+    public class MeshFilter : Component
+    {
+        public Mesh sharedMesh;
+    }
+
+    public enum LightShadows { None, Hard, Soft }
+
+    public class Light : Behaviour
+    {
+        public LightShadows shadows;
+    }
+
+    public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
+
+    public class Camera : Behaviour
+    {
+        public float fieldOfView = 60f;
+        public float farClipPlane = 1000f;
+        public int cullingMask = -1;
+        public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
+        public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
+
+        // The first enabled camera tagged MainCamera.
+        public static Camera main
+        {
+            get
+            {
+                foreach (GameObject go in GameObject.FindGameObjectsWithTag("MainCamera"))
+                {
+                    var camera = go.GetComponent<Camera>();
+                    if (camera && camera.enabled) return camera;
+                }
+                return null;
+            }
+        }
+
+        // Half the screen height over the distance at which the view is one unit tall.
+        float Scale => Screen.height / 2f / Mathf.Tan(fieldOfView * Mathf.Deg2Rad / 2f);
+
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            Vector3 local = transform.InverseTransformPoint(position);
+            return new Vector3(Screen.width / 2f + local.x / local.z * Scale, Screen.height / 2f + local.y / local.z * Scale, local.z);
+        }
+
+        public Vector3 ScreenToWorldPoint(Vector3 position)
+        {
+            float depth = position.z;
+            return transform.TransformPoint(new Vector3((position.x - Screen.width / 2f) * depth / Scale, (position.y - Screen.height / 2f) * depth / Scale, depth));
+        }
+
+        // Nothing is drawn, so the cubemap keeps what it had.
+        public bool RenderToCubemap(RenderTexture cubemap, int faceMask) => true;
+    }
+
+    public enum HideFlags { None = 0, HideAndDontSave = 61 }
+
+    public static class SystemInfo
+    {
+        public static bool supportsRenderTextures { get; set; } = true;
+    }
+
+    public static class QualitySettings
+    {
+        public static int currentLevel { get; set; }
+
+        public static int GetQualityLevel() => currentLevel;
+    }
+
+    // Gizmos are drawn in the editor only.
+    public static class Gizmos
+    {
+        public static Color color { get; set; }
+
+        public static void DrawWireCube(Vector3 center, Vector3 size) { }
+    }
+}
