@@ -125,11 +125,16 @@ namespace Player
             if (depth > 2) return;
             foreach (FieldInfo f in component.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
+                // Unity's serializer always makes an instance of a serializable class field.
+                if (f.FieldType.IsClass && f.FieldType.IsSerializable && !typeof(Object).IsAssignableFrom(f.FieldType) && !typeof(Delegate).IsAssignableFrom(f.FieldType)
+                    && f.FieldType.GetConstructor(Type.EmptyTypes) != null && f.GetValue(component) == null)
+                    f.SetValue(component, Activator.CreateInstance(f.FieldType));
                 if (!typeof(Object).IsAssignableFrom(f.FieldType) || f.FieldType.IsAbstract || f.GetValue(component) as Object) continue;
-                object placeholder = Placeholder(f.FieldType, f.Name);
-                f.SetValue(component, placeholder);
-                if (placeholder is Component part && !(part is Transform))
-                    foreach (Component c in part.GetComponents<Component>()) Wire(c, depth + 1);
+                // A field of one of the game's scripts points at that script on the same object, or
+                // elsewhere in the scene, where there is one.
+                bool script = f.FieldType.Assembly == Assemblies[0] && typeof(MonoBehaviour).IsAssignableFrom(f.FieldType);
+                f.SetValue(component, (script ? (component.GetComponent(f.FieldType) ?? Object.FindObjectOfType(f.FieldType)) : null)
+                    ?? Placeholder(f.FieldType, f.Name, depth + 1));
             }
         }
 
@@ -262,7 +267,7 @@ namespace Player
             {
                 Type element = type.GetElementType();
                 var array = Array.CreateInstance(element, int.Parse(text.Substring(1, text.Length - 2)));
-                for (int i = 0; i < array.Length; i++) array.SetValue(Placeholder(element, $"{element.Name}{i}"), i);
+                for (int i = 0; i < array.Length; i++) array.SetValue(Placeholder(element, $"{element.Name}{i}", 1), i);
                 return array;
             }
             if (type.IsArray)
@@ -295,11 +300,18 @@ namespace Player
             return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
         }
 
-        static object Placeholder(Type type, string name)
+        /// A stand-in for what the scene would have wired; its own fields are wired in turn.
+        static object Placeholder(Type type, string name, int depth)
         {
             if (type == typeof(GameObject)) return new GameObject(name);
-            if (typeof(Component).IsAssignableFrom(type)) return type == typeof(Transform) ? new GameObject(name).transform : new GameObject(name).AddComponent(type);
             if (!typeof(Object).IsAssignableFrom(type)) return Activator.CreateInstance(type);
+            if (typeof(Component).IsAssignableFrom(type))
+            {
+                if (type == typeof(Transform)) return new GameObject(name).transform;
+                Component part = new GameObject(name).AddComponent(type);
+                foreach (Component c in part.GetComponents<Component>()) Wire(c, depth);
+                return part;
+            }
             var placeholder = (Object)Activator.CreateInstance(type, true);
             placeholder.name = name;
             return placeholder;

@@ -318,7 +318,7 @@ public class MobileCarController : CarController {
 			gamecontroller.gameObject.SendMessage("IncreaseHealth",Healthvalue);
 		} else if (other.gameObject.tag == "MoreTime") {
 			Destroy(other.gameObject);
-			gamecontroller.gameObject.SendMessage("IncreaseTimer",10);
+			gamecontroller.gameObject.SendMessage("IncreaseTimer",10f);
 		} else if (other.gameObject.tag == "Turbo") {
 			Destroy(other.gameObject);
 			gamecontroller.gameObject.SendMessage("GotTurbo");

@@ -120,6 +120,15 @@ public class PickupsControllerNGUICSharp : MonoBehaviour
 	public UISprite Nitro05;		
 	// NITRO end
 	
+	/// <summary>
+	/// The game reads the wheel, shock, brake and nitro tiers per truck, e.g. "Nitro05" + "01" for
+	/// truck 1, so they are saved and restored for the current truck (1 until one is chosen).
+	/// </summary>
+	private string truck
+	{
+		get { return "0" + PlayerPrefs.GetInt("CurTruck", 1); }
+	}
+
 	private void Awake ()
 	{
 		 
@@ -250,31 +259,31 @@ UnityEngine.Screen.autorotateToPortrait = true;
 	CostWheels.text = "$4000";
 	
 	// Same restore order for Wheels: highest owned tier wins the label.
-	if (PlayerPrefs.HasKey("Wheels01"))
+	if (PlayerPrefs.HasKey("Wheels01" + truck))
 	{		
 		Wheels01.spriteName = "StoreUpgradeYes";		
 		CostWheels.text = "$10000";
 	} 
 	
-	if (PlayerPrefs.HasKey("Wheels02"))
+	if (PlayerPrefs.HasKey("Wheels02" + truck))
 	{		
 		Wheels02.spriteName = "StoreUpgradeYes";		
 		CostWheels.text = "$15000";
 	} 
 		
-	if (PlayerPrefs.HasKey("Wheels03"))
+	if (PlayerPrefs.HasKey("Wheels03" + truck))
 	{		
 		Wheels03.spriteName = "StoreUpgradeYes";		
 		CostWheels.text = "$25000";
 	} 
 	
-	if (PlayerPrefs.HasKey("Wheels04"))
+	if (PlayerPrefs.HasKey("Wheels04" + truck))
 	{		
 		Wheels04.spriteName = "StoreUpgradeYes";		
 		CostWheels.text = "$35000";
 	} 
 	
-	if (PlayerPrefs.HasKey("Wheels05"))
+	if (PlayerPrefs.HasKey("Wheels05" + truck))
 	{		
 		Wheels05.spriteName = "StoreUpgradeYes";		
 		CostWheels.text = "Full!";
@@ -285,31 +294,31 @@ UnityEngine.Screen.autorotateToPortrait = true;
 	CostShucks.text = "$4000";
 	
 	// Same restore order for Shucks.
-	if (PlayerPrefs.HasKey("Shucks01"))
+	if (PlayerPrefs.HasKey("Shucks01" + truck))
 	{		
 		Shucks01.spriteName = "StoreUpgradeYes";		
 		CostShucks.text = "$10000";
 	} 
 	
-	if (PlayerPrefs.HasKey("Shucks02"))
+	if (PlayerPrefs.HasKey("Shucks02" + truck))
 	{		
 		Shucks02.spriteName = "StoreUpgradeYes";		
 		CostShucks.text = "$15000";
 	} 
 		
-	if (PlayerPrefs.HasKey("Shucks03"))
+	if (PlayerPrefs.HasKey("Shucks03" + truck))
 	{		
 		Shucks03.spriteName = "StoreUpgradeYes";		
 		CostShucks.text = "$25000";
 	} 
 	
-	if (PlayerPrefs.HasKey("Shucks04"))
+	if (PlayerPrefs.HasKey("Shucks04" + truck))
 	{		
 		Shucks04.spriteName = "StoreUpgradeYes";		
 		CostShucks.text = "$35000";
 	} 
 	
-	if (PlayerPrefs.HasKey("Shucks05"))
+	if (PlayerPrefs.HasKey("Shucks05" + truck))
 	{		
 		Shucks05.spriteName = "StoreUpgradeYes";		
 		CostShucks.text = "Full!";
@@ -320,31 +329,31 @@ UnityEngine.Screen.autorotateToPortrait = true;
 	CostBrakes.text = "$4000";
 	
 	// Same restore order for Brakes.
-	if (PlayerPrefs.HasKey("Brakes01"))
+	if (PlayerPrefs.HasKey("Brakes01" + truck))
 	{		
 		Brakes01.spriteName = "StoreUpgradeYes";		
 		CostBrakes.text = "$10000";
 	} 
 	
-	if (PlayerPrefs.HasKey("Brakes02"))
+	if (PlayerPrefs.HasKey("Brakes02" + truck))
 	{		
 		Brakes02.spriteName = "StoreUpgradeYes";		
 		CostBrakes.text = "$15000";
 	} 
 		
-	if (PlayerPrefs.HasKey("Brakes03"))
+	if (PlayerPrefs.HasKey("Brakes03" + truck))
 	{		
 		Brakes03.spriteName = "StoreUpgradeYes";		
 		CostBrakes.text = "$25000";
 	} 
 	
-	if (PlayerPrefs.HasKey("Brakes04"))
+	if (PlayerPrefs.HasKey("Brakes04" + truck))
 	{		
 		Brakes04.spriteName = "StoreUpgradeYes";		
 		CostBrakes.text = "$35000";
 	} 
 	
-	if (PlayerPrefs.HasKey("Brakes05"))
+	if (PlayerPrefs.HasKey("Brakes05" + truck))
 	{		
 		Brakes05.spriteName = "StoreUpgradeYes";		
 		CostBrakes.text = "Full!";
@@ -355,31 +364,31 @@ UnityEngine.Screen.autorotateToPortrait = true;
 	CostNitro.text = "$4000";
 	
 	// Same restore order for Nitro.
-	if (PlayerPrefs.HasKey("Nitro01"))
+	if (PlayerPrefs.HasKey("Nitro01" + truck))
 	{		
 		Nitro01.spriteName = "StoreUpgradeYes";		
 		CostNitro.text = "$10000";
 	} 
 	
-	if (PlayerPrefs.HasKey("Nitro02"))
+	if (PlayerPrefs.HasKey("Nitro02" + truck))
 	{		
 		Nitro02.spriteName = "StoreUpgradeYes";		
 		CostNitro.text = "$15000";
 	} 
 		
-	if (PlayerPrefs.HasKey("Nitro03"))
+	if (PlayerPrefs.HasKey("Nitro03" + truck))
 	{		
 		Nitro03.spriteName = "StoreUpgradeYes";		
 		CostNitro.text = "$25000";
 	} 
 	
-	if (PlayerPrefs.HasKey("Nitro04"))
+	if (PlayerPrefs.HasKey("Nitro04" + truck))
 	{		
 		Nitro04.spriteName = "StoreUpgradeYes";		
 		CostNitro.text = "$35000";
 	} 
 	
-	if (PlayerPrefs.HasKey("Nitro05"))
+	if (PlayerPrefs.HasKey("Nitro05" + truck))
 	{		
 		Nitro05.spriteName = "StoreUpgradeYes";		
 		CostNitro.text = "Full!";
@@ -953,7 +962,7 @@ private void WheelsFun01()
 		{	
 				cash = cash - 4000;
 				
-				PlayerPrefs.SetInt("Wheels01", 60);
+				PlayerPrefs.SetInt("Wheels01" + truck, 60);
 				PlayerPrefs.SetInt("Cash", cash);
 				
 				messagelabel.text = "Upgrade is done!";					
@@ -1001,7 +1010,7 @@ private void WheelsFun01()
 		{	
 				cash = cash - 10000;
 				
-				PlayerPrefs.SetInt("Wheels02", 50);
+				PlayerPrefs.SetInt("Wheels02" + truck, 50);
 				PlayerPrefs.SetInt("Cash", cash);
 				
 				messagelabel.text = "Upgrade is done!";					
@@ -1054,7 +1063,7 @@ private void WheelsFun01()
 		{	
 				cash = cash - 15000;
 				
-				PlayerPrefs.SetInt("Wheels03", 40);
+				PlayerPrefs.SetInt("Wheels03" + truck, 40);
 				PlayerPrefs.SetInt("Cash", cash);
 				
 				messagelabel.text = "Upgrade is done!";					
@@ -1107,7 +1116,7 @@ private void WheelsFun01()
 		{	
 				cash = cash - 25000;
 				
-				PlayerPrefs.SetInt("Wheels04", 30);
+				PlayerPrefs.SetInt("Wheels04" + truck, 30);
 				PlayerPrefs.SetInt("Cash", cash);
 				
 				messagelabel.text = "Upgrade is done!";					
@@ -1160,7 +1169,7 @@ private void WheelsFun01()
 		{	
 				cash = cash - 35000;
 				
-				PlayerPrefs.SetInt("Wheels05", 20);
+				PlayerPrefs.SetInt("Wheels05" + truck, 20);
 				PlayerPrefs.SetInt("Cash", cash);
 				
 				messagelabel.text = "Upgrade is done!";					
@@ -1209,7 +1218,7 @@ private void ShucksFun01()
 		{	
 				cash = cash - 4000;
 				
-				PlayerPrefs.SetInt("Shucks01", 5);
+				PlayerPrefs.SetInt("Shucks01" + truck, 5);
 				PlayerPrefs.SetInt("Cash", cash);
 				
 				messagelabel.text = "Upgrade is done!";					
@@ -1256,7 +1265,7 @@ private void ShucksFun01()
 		{	
 				cash = cash - 10000;
 				
-				PlayerPrefs.SetInt("Shucks02", 20);
+				PlayerPrefs.SetInt("Shucks02" + truck, 20);
 				PlayerPrefs.SetInt("Cash", cash);
 				
 				messagelabel.text = "Upgrade is done!";					
@@ -1309,7 +1318,7 @@ private void ShucksFun01()
 		{	
 				cash = cash - 15000;
 				
-				PlayerPrefs.SetInt("Shucks03", 25);
+				PlayerPrefs.SetInt("Shucks03" + truck, 25);
 				PlayerPrefs.SetInt("Cash", cash);
 				
 				messagelabel.text = "Upgrade is done!";					
@@ -1362,7 +1371,7 @@ private void ShucksFun01()
 		{	
 				cash = cash - 25000;
 				
-				PlayerPrefs.SetInt("Shucks04", 35);
+				PlayerPrefs.SetInt("Shucks04" + truck, 35);
 				PlayerPrefs.SetInt("Cash", cash);
 				
 				messagelabel.text = "Upgrade is done!";					
@@ -1415,7 +1424,7 @@ private void ShucksFun01()
 		{	
 				cash = cash - 35000;
 				
-				PlayerPrefs.SetInt("Shucks05", 50);
+				PlayerPrefs.SetInt("Shucks05" + truck, 50);
 				PlayerPrefs.SetInt("Cash", cash);
 				
 				messagelabel.text = "Upgrade is done!";					
@@ -1465,7 +1474,7 @@ private void BrakesFun01()
 		{	
 			cash = cash - 4000;
 			
-			PlayerPrefs.SetInt("Brakes01", 35);
+			PlayerPrefs.SetInt("Brakes01" + truck, 35);
 			PlayerPrefs.SetInt("Cash", cash);
 			
 			messagelabel.text = "Upgrade is done!";					
@@ -1512,7 +1521,7 @@ private void BrakesFun01()
 		{	
 				cash = cash - 10000;
 				
-				PlayerPrefs.SetInt("Brakes02", 30);
+				PlayerPrefs.SetInt("Brakes02" + truck, 30);
 				PlayerPrefs.SetInt("Cash", cash);
 				
 				messagelabel.text = "Upgrade is done!";					
@@ -1565,7 +1574,7 @@ private void BrakesFun01()
 		{	
 				cash = cash - 15000;
 				
-				PlayerPrefs.SetInt("Brakes03", 20);
+				PlayerPrefs.SetInt("Brakes03" + truck, 20);
 				PlayerPrefs.SetInt("Cash", cash);
 				
 				messagelabel.text = "Upgrade is done!";					
@@ -1618,7 +1627,7 @@ private void BrakesFun01()
 		{	
 				cash = cash - 25000;
 				
-				PlayerPrefs.SetInt("Brakes04", 10);
+				PlayerPrefs.SetInt("Brakes04" + truck, 10);
 				PlayerPrefs.SetInt("Cash", cash);
 				
 				messagelabel.text = "Upgrade is done!";					
@@ -1671,7 +1680,7 @@ private void BrakesFun01()
 		{	
 				cash = cash - 35000;
 				
-				PlayerPrefs.SetInt("Brakes05", 5);
+				PlayerPrefs.SetInt("Brakes05" + truck, 5);
 				PlayerPrefs.SetInt("Cash", cash);
 				
 				messagelabel.text = "Upgrade is done!";					
@@ -1720,7 +1729,7 @@ private void NitroFun01()
 		{	
 				cash = cash - 4000;
 				
-				PlayerPrefs.SetInt("Nitro01", 15);
+				PlayerPrefs.SetInt("Nitro01" + truck, 15);
 				PlayerPrefs.SetInt("Cash", cash);
 				
 				messagelabel.text = "Upgrade is done!";					
@@ -1767,7 +1776,7 @@ private void NitroFun01()
 		{	
 				cash = cash - 10000;
 				
-				PlayerPrefs.SetInt("Nitro02", 25);
+				PlayerPrefs.SetInt("Nitro02" + truck, 25);
 				PlayerPrefs.SetInt("Cash", cash);
 				
 				messagelabel.text = "Upgrade is done!";					
@@ -1820,7 +1829,7 @@ private void NitroFun01()
 		{	
 				cash = cash - 15000;
 				
-				PlayerPrefs.SetInt("Nitro03", 35);
+				PlayerPrefs.SetInt("Nitro03" + truck, 35);
 				PlayerPrefs.SetInt("Cash", cash);
 				
 				messagelabel.text = "Upgrade is done!";					
@@ -1873,7 +1882,7 @@ private void NitroFun01()
 		{	
 				cash = cash - 25000;
 				
-				PlayerPrefs.SetInt("Nitro04", 50);
+				PlayerPrefs.SetInt("Nitro04" + truck, 50);
 				PlayerPrefs.SetInt("Cash", cash);
 				
 				messagelabel.text = "Upgrade is done!";					
@@ -1927,7 +1936,7 @@ private void NitroFun01()
 		{	
 				cash = cash - 35000;
 				
-				PlayerPrefs.SetInt("Nitro05", 60);
+				PlayerPrefs.SetInt("Nitro05" + truck, 60);
 				PlayerPrefs.SetInt("Cash", cash);
 				
 				messagelabel.text = "Upgrade is done!";					

@@ -131,7 +131,7 @@ public class ShopControllerNGUICSharp : MonoBehaviour {
 				// Saves ownership, makes the new truck current and stores the reduced cash. Hiding
 				// Missions[0] makes CurCar and later visits treat it as owned.
 				PlayerPrefs.SetInt("Car02", 1);
-				PlayerPrefs.SetInt("CurCar", 2);
+				PlayerPrefs.SetInt("CurTruck", 2);
 				Missions[0].SetActive(false);
 				PlayerPrefs.SetInt("Cash", cash);
 				messagelabel.text = "You got yourself a new ride!";
@@ -160,7 +160,7 @@ public class ShopControllerNGUICSharp : MonoBehaviour {
 			if(cash > 300000 && Missions[1].activeSelf){
 				cash -= 300000;
 				PlayerPrefs.SetInt("Car03", 1);
-				PlayerPrefs.SetInt("CurCar", 3);
+				PlayerPrefs.SetInt("CurTruck", 3);
 				Missions[1].SetActive(false);
 				PlayerPrefs.SetInt("Cash", cash);
 				messagelabel.text = "You got yourself a new ride!";
@@ -186,7 +186,7 @@ public class ShopControllerNGUICSharp : MonoBehaviour {
 			if(cash > 400000 && Missions[2].activeSelf){
 				cash -= 400000;
 				PlayerPrefs.SetInt("Car04", 1);
-				PlayerPrefs.SetInt("CurCar", 4);
+				PlayerPrefs.SetInt("CurTruck", 4);
 				Missions[2].SetActive(false);
 				PlayerPrefs.SetInt("Cash", cash);
 				messagelabel.text = "You got yourself a new ride!";
@@ -213,7 +213,7 @@ public class ShopControllerNGUICSharp : MonoBehaviour {
 			if(cash > 500000 && Missions[3].activeSelf){
 				cash -= 500000;
 				PlayerPrefs.SetInt("Car05", 1);
-				PlayerPrefs.SetInt("CurCar", 5);
+				PlayerPrefs.SetInt("CurTruck", 5);
 				Missions[3].SetActive(false);
 				PlayerPrefs.SetInt("Cash", cash);
 				messagelabel.text = "You got yourself a new ride!";
@@ -240,7 +240,7 @@ public class ShopControllerNGUICSharp : MonoBehaviour {
 			if(cash > 600000 && Missions[4].activeSelf){
 				cash -= 600000;
 				PlayerPrefs.SetInt("Car06", 1);
-				PlayerPrefs.SetInt("CurCar", 6);
+				PlayerPrefs.SetInt("CurTruck", 6);
 				Missions[4].SetActive(false);
 				PlayerPrefs.SetInt("Cash", cash);
 				messagelabel.text = "You got yourself a new ride!";
@@ -266,7 +266,7 @@ public class ShopControllerNGUICSharp : MonoBehaviour {
 			if(cash > 700000 && Missions[5].activeSelf){
 				cash -= 700000;
 				PlayerPrefs.SetInt("Car07", 1);
-				PlayerPrefs.SetInt("CurCar", 7);
+				PlayerPrefs.SetInt("CurTruck", 7);
 				Missions[5].SetActive(false);
 				PlayerPrefs.SetInt("Cash", cash);
 				messagelabel.text = "You got yourself a new ride!";
@@ -294,7 +294,7 @@ public class ShopControllerNGUICSharp : MonoBehaviour {
 			if(cash > 800000 && Missions[6].activeSelf){
 				cash -= 800000;
 				PlayerPrefs.SetInt("Car08", 1);
-				PlayerPrefs.SetInt("CurCar", 8);
+				PlayerPrefs.SetInt("CurTruck", 8);
 				Missions[6].SetActive(false);
 				PlayerPrefs.SetInt("Cash", cash);
 				messagelabel.text = "You got yourself a new ride!";
@@ -321,7 +321,7 @@ public class ShopControllerNGUICSharp : MonoBehaviour {
 			if(cash > 900000 && Missions[7].activeSelf){
 				cash -= 900000;
 				PlayerPrefs.SetInt("Car09", 1);
-				PlayerPrefs.SetInt("CurCar", 9);
+				PlayerPrefs.SetInt("CurTruck", 9);
 				Missions[7].SetActive(false);
 				PlayerPrefs.SetInt("Cash", cash);
 				messagelabel.text = "You got yourself a new ride!";
@@ -348,7 +348,7 @@ public class ShopControllerNGUICSharp : MonoBehaviour {
 			if(cash > 1000000 && Missions[8].activeSelf){
 				cash -= 1000000;
 				PlayerPrefs.SetInt("Car10", 1);
-				PlayerPrefs.SetInt("CurCar", 10);
+				PlayerPrefs.SetInt("CurTruck", 10);
 				Missions[8].SetActive(false);
 				PlayerPrefs.SetInt("Cash", cash);
 				messagelabel.text = "You got yourself a new ride!";
@@ -376,10 +376,10 @@ public class ShopControllerNGUICSharp : MonoBehaviour {
 		if(SetLabel.text == "Set"){
 			if(swipecounter == 0){
 				// Truck 1 needs no ownership check.
-				PlayerPrefs.SetInt("CurCar", swipecounter + 1);
+				PlayerPrefs.SetInt("CurTruck", swipecounter + 1);
 			}
 			else if(!Missions[swipecounter-1].activeSelf){
-				PlayerPrefs.SetInt("CurCar", swipecounter + 1);
+				PlayerPrefs.SetInt("CurTruck", swipecounter + 1);
 			}
 			messagelabel.text = "Truck Has Been Sat";
 			timer = Time.time + 5;

@@ -651,7 +651,7 @@ namespace UnityEngine
             bool trigger = kind == "trigger" || (kind != "collide" && ((mine && mine.isTrigger) || (theirs && theirs.isTrigger)));
             string phase = kind == "exit" ? "Exit" : kind == "touch" ? "Stay" : "Enter";
             string message = (trigger ? "OnTrigger" : "OnCollision") + phase;
-            object arg = trigger ? (object)theirs : new Collision(theirs, other, Velocity(self) - Velocity(other));
+            object arg = trigger ? (object)theirs : new Collision(self, theirs, other, Velocity(self) - Velocity(other));
             foreach (Component c in self.components.ToArray())
                 if (c is MonoBehaviour b && !b.destroyed) Message(b, message, true, arg);
         }

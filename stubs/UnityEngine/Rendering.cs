@@ -40,6 +40,12 @@ namespace UnityEngine
             set => SetColor("_Color", value);
         }
 
+        public Texture mainTexture
+        {
+            get => properties.TryGetValue("_MainTex", out object t) ? (Texture)t : null;
+            set => SetTexture("_MainTex", value);
+        }
+
         public Color GetColor(string propertyName) => properties.TryGetValue(propertyName, out object c) ? (Color)c : Color.white;
         public void SetColor(string propertyName, Color color) => properties[propertyName] = color;
         public void SetTexture(string propertyName, Texture texture) => properties[propertyName] = texture;
@@ -73,11 +79,49 @@ namespace UnityEngine
     {
         public Vector3[] vertices = new Vector3[0];
         public int[] triangles = new int[0];
+
+        public void RecalculateBounds() { }
     }
 
     public class MeshFilter : Component
     {
         public Mesh sharedMesh;
+        bool ownMesh;
+
+        // The first use of mesh gives this filter its own copy, as Unity does.
+        public Mesh mesh
+        {
+            get
+            {
+                if (!ownMesh && sharedMesh)
+                {
+                    sharedMesh = new Mesh { name = sharedMesh.name + " Instance", vertices = (Vector3[])sharedMesh.vertices.Clone(), triangles = sharedMesh.triangles };
+                    ownMesh = true;
+                }
+                return sharedMesh;
+            }
+            set
+            {
+                sharedMesh = value;
+                ownMesh = true;
+            }
+        }
+    }
+
+    public class TextMesh : Component
+    {
+        string shown = "";
+
+        public string text
+        {
+            get => shown;
+            set
+            {
+                if (shown == value) return;
+                shown = value;
+                Trace.Write($"text {name}: {value}");
+            }
+        }
     }
 
     public enum LightShadows { None, Hard, Soft }

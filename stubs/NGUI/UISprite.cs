@@ -1,0 +1,36 @@
+// Stand-in for NGUI's UISprite and UIProgressBar: a sprite's name and a bar's value, traced when
+// they change (nothing is drawn).
+using UnityEngine;
+
+public class UISprite : MonoBehaviour
+{
+    string sprite = "";
+
+    public string spriteName
+    {
+        get => sprite;
+        set
+        {
+            if (sprite == value) return;
+            sprite = value;
+            Trace.Write($"sprite {name}: {value}");
+        }
+    }
+}
+
+public class UIProgressBar : MonoBehaviour
+{
+    float shown;
+
+    public float value
+    {
+        get => shown;
+        set
+        {
+            value = Mathf.Clamp01(value);
+            if (shown == value) return;
+            shown = value;
+            Trace.Write($"bar {name}: {value:0.##}");
+        }
+    }
+}
