@@ -286,6 +286,7 @@ namespace Player
                 return go.GetComponent(type);
             }
             if (type == typeof(string) || type == typeof(object)) return text;
+            if (type == typeof(LayerMask)) return (LayerMask)int.Parse(text);
             if (type == typeof(bool)) return bool.Parse(text);
             if (type.IsEnum) return Enum.Parse(type, text, true);
             if (type == typeof(Vector3) || type == typeof(Vector2) || type == typeof(Color) || type == typeof(Quaternion) || type == typeof(Rect))

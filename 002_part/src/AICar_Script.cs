@@ -1,3 +1,4 @@
+using WheelData2 = WheelData;
 [System.Serializable]
 [UnityEngine.RequireComponent(typeof(UnityEngine.AudioSource))]
 [UnityEngine.RequireComponent(typeof(UnityEngine.Rigidbody))]

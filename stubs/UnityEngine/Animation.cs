@@ -1,22 +1,53 @@
 // Stand-in for UnityEngine's legacy Animation and particle emitters. Nothing moves on screen; a clip
 // played or a burst of particles goes to the trace.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
-    public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+    public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 
+    public class AnimationClip : Object
+    {
+        public float length { get; internal set; } = 1f;
+    }
+
+    public class AnimationState
+    {
+        public float speed = 1f;
+        public AnimationClip clip { get; internal set; }
+    }
+
+    // A clip that no art supplies lasts 1 s; a looping one plays until stopped.
     public class Animation : Behaviour
     {
         public WrapMode wrapMode;
+        readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+        string playing;
+        double started;
+
+        public AnimationState this[string clip] =>
+            states.TryGetValue(clip, out AnimationState s) ? s : states[clip] = new AnimationState { clip = new AnimationClip { name = clip } };
 
         public bool Play(string animation)
         {
+            playing = animation;
+            started = Host.time;
             Trace.Write($"animation {name} plays {animation}");
             return true;
         }
+
+        public bool IsPlaying(string animation) =>
+            playing == animation && (wrapMode == WrapMode.Loop || wrapMode == WrapMode.PingPong || Host.time - started < this[animation].clip.length / Mathf.Max(this[animation].speed, 1e-3f));
+
+        public void Stop() => playing = null;
     }
 
     public class ParticleEmitter : Component
     {
+        public bool emit = true;
+        public float minEmission, maxEmission;
+        public Vector3 worldVelocity;
+
         public void Emit() => Trace.Write($"particles {name} emit");
     }
 }

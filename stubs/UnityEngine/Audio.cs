@@ -4,16 +4,34 @@ namespace UnityEngine
 {
     public class AudioClip : Object
     {
+        // A clip that no art supplies lasts 1 s.
+        public float length { get; internal set; } = 1f;
     }
 
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public float volume = 1f;
+        public float pitch = 1f;
+        public bool loop;
+        bool playing;
+        double started;
 
-        public void Play() => Trace.Write($"sound {name} plays {Clip(clip)} at volume {volume:0.##}");
+        // A looping clip plays until stopped, another one for its length.
+        public bool isPlaying => playing && (loop || !clip || Host.time - started < clip.length);
 
-        public void Stop() => Trace.Write($"sound {name} stops");
+        public void Play()
+        {
+            playing = true;
+            started = Host.time;
+            Trace.Write($"sound {name} plays {Clip(clip)} at volume {volume:0.##}");
+        }
+
+        public void Stop()
+        {
+            playing = false;
+            Trace.Write($"sound {name} stops");
+        }
 
         public void PlayOneShot(AudioClip clip) => Trace.Write($"sound {name} plays {Clip(clip)} once at volume {volume:0.##}");
 

@@ -137,6 +137,7 @@ namespace UnityEngine
         }
 
         public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
+        public Component[] GetComponentsInChildren(Type type) => Array.FindAll(Host.Collect<Component>(this, true, false), type.IsInstanceOfType);
         public T[] GetComponentsInChildren<T>(bool includeInactive) => Host.Collect<T>(this, true, includeInactive);
 
         public void SendMessage(string methodName) => Host.Send(this, methodName, false, null, SendMessageOptions.RequireReceiver);

@@ -648,6 +648,7 @@ namespace UnityEngine
             if (!self || !other || !self.activeInHierarchy) return;
             var mine = self.GetComponent<Collider>();
             var theirs = other.GetComponent<Collider>();
+            if (mine && theirs && Physics.Ignored(mine, theirs)) return;
             bool trigger = kind == "trigger" || (kind != "collide" && ((mine && mine.isTrigger) || (theirs && theirs.isTrigger)));
             string phase = kind == "exit" ? "Exit" : kind == "touch" ? "Stay" : "Enter";
             string message = (trigger ? "OnTrigger" : "OnCollision") + phase;

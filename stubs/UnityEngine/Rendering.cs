@@ -22,8 +22,18 @@ namespace UnityEngine
         public bool useMipMap { get; set; }
     }
 
+    public class Shader : Object
+    {
+        static readonly Dictionary<string, Shader> found = new Dictionary<string, Shader>();
+
+        // Every shader a script names is there: no art is drawn.
+        public static Shader Find(string name) => found.TryGetValue(name, out Shader s) ? s : found[name] = new Shader { name = name };
+    }
+
     public class Material : Object
     {
+        public Shader shader;
+
         readonly Dictionary<string, object> properties = new Dictionary<string, object>();
 
         Material() { }
@@ -31,6 +41,7 @@ namespace UnityEngine
         public Material(Material source)
         {
             name = source.name;
+            shader = source.shader;
             foreach (var entry in source.properties) properties[entry.Key] = entry.Value;
         }
 
@@ -38,6 +49,12 @@ namespace UnityEngine
         {
             get => GetColor("_Color");
             set => SetColor("_Color", value);
+        }
+
+        public Vector2 mainTextureOffset
+        {
+            get => GetTextureOffset("_MainTex");
+            set => SetTextureOffset("_MainTex", value);
         }
 
         public Texture mainTexture
@@ -69,6 +86,11 @@ namespace UnityEngine
                     ownMaterial = true;
                 }
                 return sharedMaterial;
+            }
+            set
+            {
+                sharedMaterial = value;
+                ownMaterial = true;
             }
         }
 
@@ -164,6 +186,12 @@ namespace UnityEngine
             return new Vector3(Screen.width / 2f + local.x / local.z * Scale, Screen.height / 2f + local.y / local.z * Scale, local.z);
         }
 
+        public Ray ViewportPointToRay(Vector3 position)
+        {
+            Vector3 far = ScreenToWorldPoint(new Vector3(position.x * Screen.width, position.y * Screen.height, 1f));
+            return new Ray(transform.position, far - transform.position);
+        }
+
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {
             float depth = position.z;
@@ -194,5 +222,7 @@ namespace UnityEngine
         public static Color color { get; set; }
 
         public static void DrawWireCube(Vector3 center, Vector3 size) { }
+        public static void DrawSphere(Vector3 center, float radius) { }
+        public static void DrawIcon(Vector3 center, string name) { }
     }
 }

@@ -137,6 +137,9 @@ namespace UnityEngine
         public void Translate(Vector3 translation, Space relativeTo) =>
             position += relativeTo == Space.World ? translation : TransformDirection(translation);
 
+        public void Translate(Vector3 translation, Transform relativeTo) =>
+            position += relativeTo ? relativeTo.TransformDirection(translation) : translation;
+
         public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z), Space.Self);
         public void Translate(float x, float y, float z, Space relativeTo) => Translate(new Vector3(x, y, z), relativeTo);
 
