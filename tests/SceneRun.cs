@@ -9,4 +9,7 @@ static class SceneRun
         new Player.Scene(folder, trace.Add).Run(scene);
         return trace;
     }
+
+    /// A scene written as one text, a command a line.
+    public static List<string> Play(string scene) => Play(".", scene.Split('\n'));
 }
