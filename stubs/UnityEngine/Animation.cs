@@ -28,8 +28,10 @@ namespace UnityEngine
         public AnimationState this[string clip] =>
             states.TryGetValue(clip, out AnimationState s) ? s : states[clip] = new AnimationState { clip = new AnimationClip { name = clip } };
 
+        // A clip that is already playing goes on without being rewound, as in Unity.
         public bool Play(string animation)
         {
+            if (IsPlaying(animation)) return true;
             playing = animation;
             started = Host.time;
             Trace.Write($"animation {name} plays {animation}");
