@@ -1,3 +1,4 @@
+using WheelData09 = WheelData;
 using UnityEngine;
 using System.Collections;
 using Boo.Lang.Runtime;

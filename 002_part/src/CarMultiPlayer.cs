@@ -985,7 +985,8 @@ public class CarMultiPlayer : MonoBehaviour
 			// Reset so the next race starts its count at zero.
 			CarMultiPlayer.carsleft = 0;
 			enemy1.SendMessage("Detonate", "true");
-			camera1.SendMessage("TotalDamage");
+			// A won race earns full stars.
+			camera1.SendMessage("TotalDamage", 3);
 			brake = 0;
 			motor = 0;
 			enabled = false;
@@ -1024,8 +1025,8 @@ public class CarMultiPlayer : MonoBehaviour
 			FinishFireWorks.Emit();
 			GetComponent<AudioSource>().PlayOneShot(FinishFireWorksSND);
 			CarMultiPlayer.carsleft = 0;
-			enemy1.SendMessage("Detonate", true);
-			camera1.SendMessage("TotalDamage");
+			enemy1.SendMessage("Detonate", "true");
+			camera1.SendMessage("TotalDamage", 3);
 			brake = 0;
 			motor = 0;
 			enabled = false;

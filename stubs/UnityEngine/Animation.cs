@@ -21,6 +21,7 @@ namespace UnityEngine
     public class Animation : Behaviour
     {
         public WrapMode wrapMode;
+        public AnimationClip clip;
         readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
         string playing;
         double started;
@@ -41,7 +42,14 @@ namespace UnityEngine
         public bool IsPlaying(string animation) =>
             playing == animation && (wrapMode == WrapMode.Loop || wrapMode == WrapMode.PingPong || Host.time - started < this[animation].clip.length / Mathf.Max(this[animation].speed, 1e-3f));
 
+        public bool isPlaying => playing != null && IsPlaying(playing);
+
         public void Stop() => playing = null;
+
+        public void Stop(string animation)
+        {
+            if (playing == animation) playing = null;
+        }
     }
 
     public class ParticleEmitter : Component

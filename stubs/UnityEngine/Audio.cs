@@ -35,6 +35,8 @@ namespace UnityEngine
 
         public void PlayOneShot(AudioClip clip) => Trace.Write($"sound {name} plays {Clip(clip)} once at volume {volume:0.##}");
 
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) => Trace.Write($"sound plays {Clip(clip)} at {position}");
+
         static string Clip(AudioClip clip) => clip ? clip.name : "no clip";
     }
 

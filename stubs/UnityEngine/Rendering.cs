@@ -97,6 +97,13 @@ namespace UnityEngine
         public Material[] materials => new[] { material };
     }
 
+    public class LineRenderer : Renderer
+    {
+        readonly Dictionary<int, Vector3> positions = new Dictionary<int, Vector3>();
+
+        public void SetPosition(int index, Vector3 position) => positions[index] = position;
+    }
+
     public class Mesh : Object
     {
         public Vector3[] vertices = new Vector3[0];

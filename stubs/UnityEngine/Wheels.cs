@@ -55,6 +55,7 @@ namespace UnityEngine
         public Vector3 center;
         public float radius = 0.5f;
         public float height = 2f;
+        public bool detectCollisions = true;
 
         public bool isGrounded { get; private set; }
 
