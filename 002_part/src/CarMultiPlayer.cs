@@ -980,6 +980,7 @@ public class CarMultiPlayer : MonoBehaviour
 			bonus.text = RuntimeServices.op_Addition("$", 500 / seconds);
 			bonus.enabled = true;
 			CarMultiPlayer.Cash = CarMultiPlayer.Cash + 500 / seconds;
+			PlayerPrefs.SetInt("MyCash", CarMultiPlayer.Cash);
 			FinishFireWorks.Emit();
 			GetComponent<AudioSource>().PlayOneShot(FinishFireWorksSND);
 			// Reset so the next race starts its count at zero.
@@ -1022,6 +1023,7 @@ public class CarMultiPlayer : MonoBehaviour
 			bonus.text = RuntimeServices.op_Addition("$", carsleft / cars * 100000 / seconds);
 			bonus.enabled = true;
 			CarMultiPlayer.Cash = CarMultiPlayer.Cash + carsleft / cars * 100000 / seconds;
+			PlayerPrefs.SetInt("MyCash", CarMultiPlayer.Cash);
 			FinishFireWorks.Emit();
 			GetComponent<AudioSource>().PlayOneShot(FinishFireWorksSND);
 			CarMultiPlayer.carsleft = 0;

@@ -7,8 +7,13 @@ namespace UnityEngine
         public static void Log(object message, Object context) => Log(message);
         public static void LogWarning(object message) => Trace.Write("warning: " + Text(message));
         public static void LogError(object message) => Trace.Write("error: " + Text(message));
-        public static void LogException(System.Exception exception) =>
-            LogError($"{exception.GetType().Name}: {exception.Message}{(exception.TargetSite != null ? $" (at {exception.TargetSite.DeclaringType?.Name}.{exception.TargetSite.Name})" : "")}");
+        // Names the script method that failed: the innermost frame outside the runtime's own code.
+        public static void LogException(System.Exception exception)
+        {
+            System.Reflection.MethodBase at = System.Array.Find(new System.Diagnostics.StackTrace(exception).GetFrames(),
+                f => f.GetMethod()?.DeclaringType?.Namespace?.StartsWith("System") != true)?.GetMethod() ?? exception.TargetSite;
+            LogError($"{exception.GetType().Name}: {exception.Message}{(at != null ? $" (at {at.DeclaringType?.Name}.{at.Name})" : "")}");
+        }
 
         public static void DrawRay(Vector3 start, Vector3 dir) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
