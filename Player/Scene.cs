@@ -131,10 +131,10 @@ namespace Player
                     f.SetValue(component, Activator.CreateInstance(f.FieldType));
                 if (!typeof(Object).IsAssignableFrom(f.FieldType) || f.FieldType.IsAbstract || f.GetValue(component) as Object) continue;
                 // A field of one of the game's scripts points at that script on the same object, or
-                // elsewhere in the scene, where there is one.
-                bool script = f.FieldType.Assembly == Assemblies[0] && typeof(MonoBehaviour).IsAssignableFrom(f.FieldType);
-                f.SetValue(component, (script ? (component.GetComponent(f.FieldType) ?? Object.FindObjectOfType(f.FieldType)) : null)
-                    ?? Placeholder(f.FieldType, f.Name, depth + 1));
+                // elsewhere in the scene; with none there, it stays empty.
+                if (f.FieldType.Assembly == Assemblies[0] && typeof(MonoBehaviour).IsAssignableFrom(f.FieldType))
+                    f.SetValue(component, component.GetComponent(f.FieldType) ?? Object.FindObjectOfType(f.FieldType));
+                else f.SetValue(component, Placeholder(f.FieldType, f.Name, depth + 1));
             }
         }
 
@@ -191,7 +191,11 @@ namespace Player
             // Deeper parts reach into a serialized class or an array element: caches.0.prefab.
             for (int i = 3; i < parts.Length; i++)
             {
-                target = member is FieldInfo f ? f.GetValue(target) : ((PropertyInfo)member).GetValue(target);
+                object inner = member is FieldInfo f ? f.GetValue(target) : ((PropertyInfo)member).GetValue(target);
+                // A serialized class the scene has not filled yet is made, as Unity's serializer would.
+                if (inner == null && member is FieldInfo field && !typeof(Object).IsAssignableFrom(field.FieldType))
+                    field.SetValue(target, inner = Activator.CreateInstance(field.FieldType));
+                target = inner;
                 if (int.TryParse(parts[i], out int index))
                 {
                     target = ((IList)target)[index];

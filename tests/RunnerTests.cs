@@ -47,6 +47,10 @@ public class RunnerTests
         set Player.CarMultiPlayer.handbreak @Gear
         set Player.CarMultiPlayer.waypoint @Waypoint
         set Player.CarMultiPlayer.MyMaterial [12]
+        object SpeedNeedle : RotatableGuiItem
+        object HeatNeedle : RotatableGuiItem2
+        set Player.CarMultiPlayer.mphNeedle @SpeedNeedle
+        set Player.CarMultiPlayer.mphNeedle2 @HeatNeedle
         object Finish tag=Finish : BoxCollider
         touch 0 921 77 began
         frames 100

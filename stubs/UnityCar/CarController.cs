@@ -9,7 +9,7 @@ public abstract class CarController : MonoBehaviour
 	protected float throttleInput;
 	protected float brakeInput;
 	protected float handbrakeInput;
-	Drivetrain drivetrain;
+	protected Drivetrain drivetrain;
 
 	protected abstract void GetInput(out float throttleInput, out float brakeInput, out float steerInput, out float handbrakeInput, out float clutchInput, out bool startEngineInput, out int targetGear);
 
@@ -18,8 +18,25 @@ public abstract class CarController : MonoBehaviour
 		float steerInput, clutchInput;
 		bool startEngineInput;
 		int targetGear;
-		GetInput(out throttleInput, out brakeInput, out steerInput, out handbrakeInput, out clutchInput, out startEngineInput, out targetGear);
 		if (!drivetrain) drivetrain = GetComponent<Drivetrain>();
+		GetInput(out throttleInput, out brakeInput, out steerInput, out handbrakeInput, out clutchInput, out startEngineInput, out targetGear);
 		if (drivetrain) drivetrain.Drive(throttleInput, brakeInput + handbrakeInput, targetGear);
+	}
+}
+
+// Stand-in for UnityCar's AxisCarController: the driver's input from the host's axes (Vertical for
+// throttle and brake, Horizontal for steering).
+public class AxisCarController : CarController
+{
+	protected override void GetInput(out float throttleInput, out float brakeInput, out float steerInput, out float handbrakeInput, out float clutchInput, out bool startEngineInput, out int targetGear)
+	{
+		float vertical = Input.GetAxis("Vertical");
+		throttleInput = Mathf.Clamp01(vertical);
+		brakeInput = Mathf.Clamp01(-vertical);
+		steerInput = Input.GetAxis("Horizontal");
+		handbrakeInput = 0f;
+		clutchInput = 0f;
+		startEngineInput = false;
+		targetGear = drivetrain ? drivetrain.gear : 2;
 	}
 }
