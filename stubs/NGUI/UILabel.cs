@@ -1,7 +1,7 @@
 // Stand-in for NGUI's UILabel: a label's text, traced when it changes (the text is not rendered).
 using UnityEngine;
 
-public class UILabel : MonoBehaviour
+public class UILabel : UIWidget
 {
     string shown = "";
 

@@ -2,7 +2,7 @@
 // they change (nothing is drawn).
 using UnityEngine;
 
-public class UISprite : MonoBehaviour
+public class UISprite : UIWidget
 {
     string sprite = "";
 
@@ -20,6 +20,7 @@ public class UISprite : MonoBehaviour
 
 public class UIProgressBar : MonoBehaviour
 {
+    public UIWidget foregroundWidget;
     float shown;
 
     public float value

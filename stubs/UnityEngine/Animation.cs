@@ -15,6 +15,7 @@ namespace UnityEngine
     {
         public float speed = 1f;
         public AnimationClip clip { get; internal set; }
+        public float length => clip.length;
     }
 
     // A clip that no art supplies lasts 1 s; a looping one plays until stopped.
@@ -39,6 +40,9 @@ namespace UnityEngine
             return true;
         }
 
+        // Blending is not drawn: a cross-fade plays the clip.
+        public void CrossFade(string animation) => Play(animation);
+
         public bool IsPlaying(string animation) =>
             playing == animation && (wrapMode == WrapMode.Loop || wrapMode == WrapMode.PingPong || Host.time - started < this[animation].clip.length / Mathf.Max(this[animation].speed, 1e-3f));
 
@@ -50,6 +54,20 @@ namespace UnityEngine
         {
             if (playing == animation) playing = null;
         }
+    }
+
+    public class ParticleSystem : Component
+    {
+        public void Play() => Trace.Write($"particles {name} play");
+    }
+
+    // The parameters an animator controller would read; the animation itself is not played.
+    public class Animator : Behaviour
+    {
+        readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+
+        public void SetBool(string name, bool value) => parameters[name] = value;
+        public void SetInteger(string name, int value) => parameters[name] = value;
     }
 
     public class ParticleEmitter : Component

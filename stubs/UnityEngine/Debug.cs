@@ -6,6 +6,7 @@ namespace UnityEngine
         public static void Log(object message) => Trace.Write("log: " + Text(message));
         public static void Log(object message, Object context) => Log(message);
         public static void LogWarning(object message) => Trace.Write("warning: " + Text(message));
+        public static void LogWarning(object message, Object context) => LogWarning(message);
         public static void LogError(object message) => Trace.Write("error: " + Text(message));
         // Names the script method that failed: the innermost frame outside the runtime's own code.
         public static void LogException(System.Exception exception)

@@ -121,6 +121,7 @@ namespace UnityEngine
             RunInvokes();
             Resume(Wait.Frame);
             Broadcast("LateUpdate");
+            CheckVisibility();
             Broadcast("OnGUI");
             inEndOfFrame = true;
             Resume(Wait.EndOfFrame);
@@ -628,6 +629,21 @@ namespace UnityEngine
                 MethodInfo method = Methods(call.owner.GetType(), call.method).FirstOrDefault(m => m.GetParameters().Length == 0);
                 if (method == null) Debug.LogError($"Trying to Invoke method: {call.owner.GetType().Name}.{call.method} couldn't be called.");
                 else Call(call.owner, method, null);
+            }
+        }
+
+        // ---- visibility ----
+
+        // A renderer coming into or leaving the main camera's view tells its object's scripts.
+        static void CheckVisibility()
+        {
+            foreach (Renderer renderer in FindLive(typeof(Renderer)).ToArray())
+            {
+                bool visible = renderer.isVisible;
+                if (visible == renderer.wasVisible) continue;
+                renderer.wasVisible = visible;
+                foreach (Component c in renderer.gameObject.components.ToArray())
+                    if (c is MonoBehaviour b && !b.destroyed) Message(b, visible ? "OnBecameVisible" : "OnBecameInvisible");
             }
         }
 

@@ -95,6 +95,31 @@ namespace UnityEngine
         }
 
         public Material[] materials => new[] { material };
+
+        // A unit cube on the transform, as the placeholder mesh is.
+        public Bounds bounds => new Bounds(transform.position, Collider.Abs(transform.lossyScale));
+
+        // Whether the main camera sees the bounds' centre: in front of it and inside its view.
+        public bool isVisible
+        {
+            get
+            {
+                Camera camera = Camera.main;
+                if (!camera || !gameObject.activeInHierarchy) return false;
+                Vector3 at = camera.WorldToViewportPoint(bounds.center);
+                return at.z > 0f && at.z <= camera.farClipPlane && at.x >= 0f && at.x <= 1f && at.y >= 0f && at.y <= 1f;
+            }
+        }
+
+        internal bool wasVisible;
+    }
+
+    public class MeshRenderer : Renderer
+    {
+    }
+
+    public class SkinnedMeshRenderer : Renderer
+    {
     }
 
     public class LineRenderer : Renderer
@@ -165,6 +190,7 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float fieldOfView = 60f;
+        public float orthographicSize = 5f;
         public float farClipPlane = 1000f;
         public int cullingMask = -1;
         public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
@@ -192,6 +218,15 @@ namespace UnityEngine
             Vector3 local = transform.InverseTransformPoint(position);
             return new Vector3(Screen.width / 2f + local.x / local.z * Scale, Screen.height / 2f + local.y / local.z * Scale, local.z);
         }
+
+        public Vector3 WorldToViewportPoint(Vector3 position)
+        {
+            Vector3 screen = WorldToScreenPoint(position);
+            return new Vector3(screen.x / Screen.width, screen.y / Screen.height, screen.z);
+        }
+
+        public Vector3 ViewportToWorldPoint(Vector3 position) =>
+            ScreenToWorldPoint(new Vector3(position.x * Screen.width, position.y * Screen.height, position.z));
 
         public Ray ViewportPointToRay(Vector3 position)
         {
