@@ -362,6 +362,11 @@ public class AlienMonsterControl01 : MonoBehaviour
 		MyAnimation.CrossFade(whichAnim);
 	}
 	
+	void DoAJump ()
+	{
+		StartCoroutine(Jump());
+	}
+	
 	void DetectedPlayerNow ()
 	{
 		if (PlayerCloseBy == false)

@@ -44,7 +44,7 @@ public class BarrelExplosionControl : MonoBehaviour
 		
 	}
 	
-	void OnEnabled()
+	void OnEnable()
 	{
 		MyTr.rotation = MyOriginalRotation;
 		MyTr.position = MyOriginalVector;

@@ -77,7 +77,7 @@ public class HeliControlZRaid : MonoBehaviour
 		FireLeft2.emit = false;
 	}
 
-    void OnEnabled()
+    void OnEnable()
     {
         myWarnning[0].gameObject.SetActive(true);
         GunShotMuzzle[0].gameObject.SetActive(true);

@@ -611,7 +611,7 @@ public class SoldierControlZRaid : MonoBehaviour {
 	/// Acts only on the first call while not already chasing. gotSpoted keeps the warning and
 	/// SpotZombie to once per life until Respawn.
 	/// </summary>
-	void DetectedPlayer ()
+	void DetectedPlayerNow ()
 	{
 		if(PlayerCloseBy == false)
 		{

@@ -166,7 +166,7 @@ public class SpaceShipFastSpaceCraze : MonoBehaviour {
 			   dist.x > -2 &&
 			   dist.y > -2){
 				
-				GotHit (100.0f);
+				GotHit (100);
 				Player.SendMessage ("GotHit", 3);
 			}
 
@@ -314,7 +314,7 @@ public class SpaceShipFastSpaceCraze : MonoBehaviour {
 	/// A kill gives one explosion, removed after 10 s, one coin and EarnScoreValue. The !Dead check
 	/// stops a repeat.
 	/// </summary>
-	void GotHit (float val) {
+	void GotHit (int val) {
 
 		Health += val;
 		

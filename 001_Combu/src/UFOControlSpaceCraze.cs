@@ -428,7 +428,7 @@ public class UFOControlSpaceCraze : MonoBehaviour
 	/// val adds to damage taken. On death the saucer drops a ragdoll (removed after 10 s) and a
 	/// coin and sends score and kill. The Dead check stops repeat rewards.
 	/// </summary>
-	void GotHit( float val)
+	void GotHit( int val)
 	{
 		Health = Health + val;
 		if(Health >= MyHealth && !Dead)
@@ -438,7 +438,7 @@ public class UFOControlSpaceCraze : MonoBehaviour
 			Instantiate(Coin, Tr.position, Coin.transform.rotation);
 			Health = 0;
 			Player.SendMessage("CoinCollect", EarnScoreValue);
-			Player.SendMessage("UFOKills", EarnScoreValue);
+			Player.SendMessage("Kills", EarnScoreValue);
 			Destroy(crate.gameObject,10f);
 			Destroy(gameObject);
 		}

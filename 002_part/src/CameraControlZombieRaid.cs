@@ -331,6 +331,12 @@ public class CameraControlZombieRaid : MonoBehaviour
 	}
 	
 	public virtual void Shoot (){
+		// The machine gun fires from Update while shooting is set, a burst until nextFire2 - 0.3.
+		if (Weapon == 1 && Time.time > nextFire2)
+		{
+			nextFire2 = Time.time + MachineGunRate;
+			shooting = true;
+		}
 		if (Weapon == 2 || Weapon == 3 || Weapon == 4)
 		{
 			if (Time.time > stopTime)
@@ -622,7 +628,7 @@ public class CameraControlZombieRaid : MonoBehaviour
 		{
 			MyAudio.PlayOneShot(hitSound);
 			Health -= val;
-			GameContrl.SendMessage("ChangeHealth" ,val , SendMessageOptions.DontRequireReceiver);	
+			GameContrl.SendMessage("ChangeHealth" ,(float)val , SendMessageOptions.DontRequireReceiver);	
 			// Blood is not shown in Scene01 or Scene02.
 			if (Application.loadedLevelName != "Scene02" && Application.loadedLevelName != "Scene01")
 			{

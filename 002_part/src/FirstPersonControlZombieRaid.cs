@@ -345,7 +345,7 @@ public class FirstPersonControlZombieRaid : MonoBehaviour
                     if (Time.time > nextFire)
                     {
                         nextFire = Time.time + fireRate;
-                        Player.gameObject.SendMessage("GotHit");
+                        Player.gameObject.SendMessage("GotHit", 1);
                     }
                 }
   }
