@@ -5,34 +5,7 @@ using Xunit;
 
 public class ShooterLevelTests
 {
-    const string Level = """
-        level Scene03
-        pref Cash 50
-        object Ground pos=0,-0.5,0 scale=200,1,200 : BoxCollider
-        object MainCamera tag=MainCamera pos=0,2,-10 : Camera AudioSource
-        object Spawns
-        object SP1 parent=Spawns pos=5,0,5
-        object GC tag=GameController : AudioSource GameControllerWithListingSpawnPointsRandomizer
-        set GC.GameControllerWithListingSpawnPointsRandomizer.SpawnPositionContainer @Spawns
-        set GC.GameControllerWithListingSpawnPointsRandomizer.SpawnPosition [2]
-        set GC.GameControllerWithListingSpawnPointsRandomizer.Probes [2]
-        set GC.GameControllerWithListingSpawnPointsRandomizer.Weapons [8]
-        set GC.GameControllerWithListingSpawnPointsRandomizer.OwnedWeapons [7]
-        set GC.GameControllerWithListingSpawnPointsRandomizer.policechatter [9]
-        object CoinGold : Animation
-        set GC.GameControllerWithListingSpawnPointsRandomizer.CoinGold @CoinGold
-        object Prefabs inactive
-        object Grenade parent=Prefabs : Rigidbody BoxCollider AudioSource GrenadeExplosionZRaidPlayer
-        object Player tag=Player pos=0,1,0 : CharacterController AudioSource LineRenderer CameraControlZombieRaid
-        object Muzzle1 parent=Player pos=0.3,0.5,0.8 : ParticleEmitter
-        object Muzzle2 parent=Player pos=-0.3,0.5,0.8 : ParticleEmitter
-        set Player.CameraControlZombieRaid.GunShotMuzzle @Muzzle1.ParticleEmitter,@Muzzle2.ParticleEmitter
-        set Player.CameraControlZombieRaid.MyCamera @MainCamera.Camera
-        set Player.CameraControlZombieRaid.GameContrl @GC
-        set Player.CameraControlZombieRaid.Weapons [8]
-        set Player.CameraControlZombieRaid.Grenade @Grenade
-        set Player.CameraControlZombieRaid.lineRenderer @Player.LineRenderer
-        set GC.GameControllerWithListingSpawnPointsRandomizer.Player @Player
+    static readonly string Level = SceneRun.ShooterLevel("Scene03", "0,2,-10", "0,0,0") + """
         object Zombie tag=Zombie pos=0,1,8 : CharacterController NavMeshAgent Animation FirstPersonControlZombieRaid
         set Zombie.FirstPersonControlZombieRaid.MyAnim @Zombie.Animation
         set Zombie.FirstPersonControlZombieRaid.ZombieType 1
