@@ -5,8 +5,10 @@ using Xunit;
 
 public class StreetRaceTests
 {
-    const string Race = """
-        level Scene01Garmetra
+    // The opening the race scenes share: the track and its waypoints, the race, camera and pedals,
+    // the player's car with playerScripts added and one AI rival. It ends in a newline.
+    static string Track(string level, string playerScripts = "") => $"""
+        level {level}
         pref Cash 100
         pref CurrentMission 1
         object Ground pos=0,-0.5,0 scale=1000,1,1000 : BoxCollider
@@ -23,7 +25,7 @@ public class StreetRaceTests
         object Brake tag=PedalBrake : GUITexture
         object Turbo tag=PedalTurbo pos=0.9,0.1,0 scale=0,0,1 : GUITexture
         set Turbo.GUITexture.pixelInset -60,-60,120,120
-        object Player tag=Player pos=-3,0.5,0 : Rigidbody BoxCollider Drivetrain Axles IRDSCarControllInput IRDSNavigateTWaypoints IRDSCarControllerAI IRDSUnityCarAIController FlipCar MobileCarController AxisCarController
+        object Player tag=Player pos=-3,0.5,0 : Rigidbody BoxCollider Drivetrain Axles IRDSCarControllInput IRDSNavigateTWaypoints IRDSCarControllerAI IRDSUnityCarAIController FlipCar MobileCarController AxisCarController{playerScripts}
         object PW1 parent=Player pos=1,-0.2,1 : Wheel
         object PW2 parent=Player pos=-1,-0.2,1 : Wheel
         object PW3 parent=Player pos=1,-0.2,-1 : Wheel
@@ -37,6 +39,10 @@ public class StreetRaceTests
         set Player.AxisCarController.enabled false
         object AI1 pos=3,0.5,0 : Rigidbody BoxCollider Drivetrain IRDSCarControllInput IRDSNavigateTWaypoints IRDSCarControllerAI IRDSUnityCarAIController
         set AI1.IRDSCarControllerAI.driverName Rival
+        """ + "\n";
+
+    // The race HUD, its statistics pointed at the two cars.
+    const string Hud = """
         object HUD tag=GameController : AudioSource Stats
         set HUD.Stats.stats @Race.IRDSStatistics
         set HUD.Stats.carCamera @RaceCamera.IRDSCarCamera
@@ -53,6 +59,9 @@ public class StreetRaceTests
         object CoinGold : Animation
         set HUD.Stats.CoinGold @CoinGold
         set HUD.Stats.Buttons Start,Menu
+        """ + "\n";
+
+    static readonly string Race = Track("Scene01Garmetra") + Hud + """
         frames 10
         call HUD.Stats.StartRaceButtonClick
         frames 300
@@ -88,57 +97,10 @@ public class StreetRaceTests
         Assert.DoesNotContain(trace, line => line.Contains(" pref "));
     }
 
-    const string CoinMode = """
-        level SceneCoinCollect01
-        pref Cash 100
-        pref CurrentMission 1
-        object Ground pos=0,-0.5,0 scale=1000,1,1000 : BoxCollider
-        object Track : IRDSWPManager
-        object WP0 parent=Track pos=0,0,20
-        object WP1 parent=Track pos=0,0,120
-        object WP2 parent=Track pos=60,0,170
-        object WP3 parent=Track pos=120,0,120
-        object WP4 parent=Track pos=120,0,20
-        object WP5 parent=Track pos=60,0,-30
-        object Race : IRDSStatistics
-        set Race.IRDSStatistics.totalLaps 2
-        object RaceCamera tag=MainCamera : Camera AudioSource IRDSCarCamera CameraControll
-        object Brake tag=PedalBrake : GUITexture
-        object Turbo tag=PedalTurbo pos=0.9,0.1,0 scale=0,0,1 : GUITexture
-        set Turbo.GUITexture.pixelInset -60,-60,120,120
-        object Player tag=Player pos=-3,0.5,0 : Rigidbody BoxCollider Drivetrain Axles IRDSCarControllInput IRDSNavigateTWaypoints IRDSCarControllerAI IRDSUnityCarAIController FlipCar MobileCarController AxisCarController TriggerEnterSimpleScript
-        object PW1 parent=Player pos=1,-0.2,1 : Wheel
-        object PW2 parent=Player pos=-1,-0.2,1 : Wheel
-        object PW3 parent=Player pos=1,-0.2,-1 : Wheel
-        object PW4 parent=Player pos=-1,-0.2,-1 : Wheel
-        set Player.FlipCar.myWheels @PW1.Wheel,@PW2.Wheel,@PW3.Wheel,@PW4.Wheel
-        set Player.IRDSCarControllInput.carPilot true
-        set Player.IRDSCarControllInput.auto2 true
-        set Player.IRDSCarControllerAI.driverName You
-        set Player.IRDSUnityCarAIController.throttleButton.texture @Turbo.GUITexture
-        set Player.MobileCarController.enabled false
-        set Player.AxisCarController.enabled false
-        object AI1 pos=3,0.5,0 : Rigidbody BoxCollider Drivetrain IRDSCarControllInput IRDSNavigateTWaypoints IRDSCarControllerAI IRDSUnityCarAIController
-        set AI1.IRDSCarControllerAI.driverName Rival
+    static readonly string CoinMode = Track("SceneCoinCollect01", " TriggerEnterSimpleScript") + Hud + """
         object Prefabs inactive
         object Coin parent=Prefabs tag=Coin : BoxCollider
-        object HUD tag=GameController : AudioSource Stats
         set HUD.Stats.Coin @Coin
-        set HUD.Stats.stats @Race.IRDSStatistics
-        set HUD.Stats.carCamera @RaceCamera.IRDSCarCamera
-        set HUD.Stats.drivers @Player.IRDSCarControllerAI,@AI1.IRDSCarControllerAI
-        set HUD.Stats.playerCar @Player.IRDSCarControllerAI
-        set HUD.Stats.AICar01 @AI1.IRDSCarControllerAI
-        set HUD.Stats.AICar02 @AI1.IRDSCarControllerAI
-        set HUD.Stats.AICar03 @AI1.IRDSCarControllerAI
-        set HUD.Stats.AICar04 @AI1.IRDSCarControllerAI
-        set HUD.Stats.AI01drivetrain @AI1.Drivetrain
-        set HUD.Stats.AI02drivetrain @AI1.Drivetrain
-        set HUD.Stats.AI03drivetrain @AI1.Drivetrain
-        set HUD.Stats.AI04drivetrain @AI1.Drivetrain
-        object CoinGold : Animation
-        set HUD.Stats.CoinGold @CoinGold
-        set HUD.Stats.Buttons Start,Menu
 """;
 
     [Fact]
@@ -155,39 +117,8 @@ public class StreetRaceTests
         Assert.Contains("  610 pref Cash = 61600", trace);
     }
 
-    const string Flip = """
-        level Scene01Garmetra
-        pref Cash 100
-        pref CurrentMission 1
-        object Ground pos=0,-0.5,0 scale=1000,1,1000 : BoxCollider
-        object Track : IRDSWPManager
-        object WP0 parent=Track pos=0,0,20
-        object WP1 parent=Track pos=0,0,120
-        object WP2 parent=Track pos=60,0,170
-        object WP3 parent=Track pos=120,0,120
-        object WP4 parent=Track pos=120,0,20
-        object WP5 parent=Track pos=60,0,-30
-        object Race : IRDSStatistics
-        set Race.IRDSStatistics.totalLaps 2
-        object RaceCamera tag=MainCamera : Camera AudioSource IRDSCarCamera CameraControll
-        object Brake tag=PedalBrake : GUITexture
-        object Turbo tag=PedalTurbo pos=0.9,0.1,0 scale=0,0,1 : GUITexture
-        set Turbo.GUITexture.pixelInset -60,-60,120,120
+    static readonly string Flip = Track("Scene01Garmetra") + """
         object Hub tag=GameController
-        object Player tag=Player pos=-3,0.5,0 : Rigidbody BoxCollider Drivetrain Axles IRDSCarControllInput IRDSNavigateTWaypoints IRDSCarControllerAI IRDSUnityCarAIController FlipCar MobileCarController AxisCarController
-        object PW1 parent=Player pos=1,-0.2,1 : Wheel
-        object PW2 parent=Player pos=-1,-0.2,1 : Wheel
-        object PW3 parent=Player pos=1,-0.2,-1 : Wheel
-        object PW4 parent=Player pos=-1,-0.2,-1 : Wheel
-        set Player.FlipCar.myWheels @PW1.Wheel,@PW2.Wheel,@PW3.Wheel,@PW4.Wheel
-        set Player.IRDSCarControllInput.carPilot true
-        set Player.IRDSCarControllInput.auto2 true
-        set Player.IRDSCarControllerAI.driverName You
-        set Player.IRDSUnityCarAIController.throttleButton.texture @Turbo.GUITexture
-        set Player.MobileCarController.enabled false
-        set Player.AxisCarController.enabled false
-        object AI1 pos=3,0.5,0 : Rigidbody BoxCollider Drivetrain IRDSCarControllInput IRDSNavigateTWaypoints IRDSCarControllerAI IRDSUnityCarAIController
-        set AI1.IRDSCarControllerAI.driverName Rival
         set Player.IRDSCarControllerAI.driverName You
         frames 5
         set Player.Transform.localEulerAngles 0,0,180
