@@ -8,11 +8,6 @@ public class UILabel : UIWidget
     public string text
     {
         get => shown;
-        set
-        {
-            if (shown == value) return;
-            shown = value;
-            Trace.Write($"text {name}: {value}");
-        }
+        set => Trace.Changed(ref shown, value, "text", name);
     }
 }

@@ -9,12 +9,7 @@ public class UISprite : UIWidget
     public string spriteName
     {
         get => sprite;
-        set
-        {
-            if (sprite == value) return;
-            sprite = value;
-            Trace.Write($"sprite {name}: {value}");
-        }
+        set => Trace.Changed(ref sprite, value, "sprite", name);
     }
 }
 

@@ -32,12 +32,7 @@ namespace UnityEngine
         public string text
         {
             get => shown;
-            set
-            {
-                if (shown == value) return;
-                shown = value;
-                Trace.Write($"text {name}: {value}");
-            }
+            set => Trace.Changed(ref shown, value, "text", name);
         }
     }
 

@@ -10,5 +10,13 @@ namespace UnityEngine
         public static Action<string> Hook;
 
         public static void Write(string line) => Hook?.Invoke(line);
+
+        /// Keeps a text that is shown and writes "what name: value" when it changes.
+        public static void Changed(ref string shown, string value, string what, string name)
+        {
+            if (shown == value) return;
+            shown = value;
+            Write($"{what} {name}: {value}");
+        }
     }
 }
