@@ -20,7 +20,6 @@ namespace UnityEngine
 
         public HideFlags hideFlags { get; set; }
 
-        public int GetInstanceID() => id;
 
         public static void Destroy(Object obj) => Destroy(obj, 0f);
 

@@ -79,12 +79,6 @@ namespace UnityEngine
         public static float Angle(Vector3 from, Vector3 to) =>
             Mathf.Acos(Mathf.Clamp(Dot(from.normalized, to.normalized), -1f, 1f)) * Mathf.Rad2Deg;
 
-        public static Vector3 Project(Vector3 v, Vector3 onNormal)
-        {
-            float d = Dot(onNormal, onNormal);
-            return d < Mathf.Epsilon ? zero : onNormal * Dot(v, onNormal) / d;
-        }
-
         /// Spherical interpolation: the direction turns and the length is interpolated.
         public static Vector3 Slerp(Vector3 a, Vector3 b, float t)
         {
