@@ -129,6 +129,9 @@ namespace Player
                 if (f.FieldType.IsClass && f.FieldType.IsSerializable && !typeof(Object).IsAssignableFrom(f.FieldType) && !typeof(Delegate).IsAssignableFrom(f.FieldType)
                     && f.FieldType.GetConstructor(Type.EmptyTypes) != null && f.GetValue(component) == null)
                     f.SetValue(component, Activator.CreateInstance(f.FieldType));
+                // Nor does it leave an array null: one the file does not set starts empty.
+                if (f.FieldType.IsArray && f.GetValue(component) == null)
+                    f.SetValue(component, Array.CreateInstance(f.FieldType.GetElementType(), 0));
                 if (!typeof(Object).IsAssignableFrom(f.FieldType) || f.FieldType.IsAbstract || f.GetValue(component) as Object) continue;
                 // A field of one of the game's scripts points at that script on the same object, or
                 // elsewhere in the scene; with none there, it stays empty.

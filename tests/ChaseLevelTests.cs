@@ -27,7 +27,6 @@ public class ChaseLevelTests
         set Heli.Heli.MyMaterial [17]
         set Heli.Heli.policechatter [11]
         object Target tag=Cars pos=-2.1,0,-3000 : Rigidbody BoxCollider AudioSource TruckDamage3
-        set Target.TruckDamage3.optionalMeshList [0]
         object Coin tag=Coin pos=0,0,-30 : BoxCollider
         frames 10
         trigger Heli Coin
@@ -61,7 +60,6 @@ public class ChaseLevelTests
         set Heli.Heli.policechatter [11]
         set MainCamera.CameraControlScene013.frames [3]
         object Target tag=Cars pos=-2.1,0,-3000 : Rigidbody BoxCollider AudioSource TruckDamage3
-        set Target.TruckDamage3.optionalMeshList [0]
         object Finish tag=Finish : BoxCollider FinishLineControl
         frames 10
         trigger Heli Finish
@@ -224,7 +222,6 @@ public class ChaseLevelTests
         set Car.CarTutorial.mycollider @Car.CapsuleCollider
         set Car.CarTutorial.MyMaterial [17]
         set Car.CarTutorial.policechatter [10]
-        set Car.CarTutorial.AllCars [0]
         object Tutorial01 : BoxCollider
         object Tutorial02 : BoxCollider
         object Tutorial03 : BoxCollider

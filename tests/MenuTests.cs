@@ -78,7 +78,7 @@ public class MenuTests
             "set Hud.iPadDetectCorrect.heatometerposx 0.4",
             "object Turbo pos=0.9,0.1,0 scale=0,0,1 : GUITexture", "set Turbo.GUITexture.pixelInset -32,-32,64,64",
             "object HiRes : iPhoneHiResDetectCorrect", "set HiRes.iPhoneHiResDetectCorrect.DifGUItextures @Turbo",
-            "set HiRes.iPhoneHiResDetectCorrect.Difframes [1]", "set HiRes.iPhoneHiResDetectCorrect.sameGUItextures [0]",
+            "set HiRes.iPhoneHiResDetectCorrect.Difframes [1]",
             "show Heat", "show Turbo.GUITexture.pixelInset", "show Turbo.GUITexture.texture");
 
         Assert.Contains("    0 show Heat: position (0.8, 0.4, 0.0) rotation (0.0, 0.0, 0.0) active true", trace);

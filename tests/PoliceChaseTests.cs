@@ -36,16 +36,12 @@ public class PoliceChaseTests
         set Police.Car.policechatter [9]
         object Prefabs inactive
         object xn parent=Prefabs tag=Cars : Rigidbody BoxCollider AudioSource TruckDamage2
-        set xn.TruckDamage2.optionalMeshList [0]
         object FireWorks parent=Prefabs tag=Finish : BoxCollider FinishLineControl
         set Police.Car.xn @xn
         set Police.Car.FireWorks @FireWorks
         object CarA tag=Cars pos=0,0.5,-11500 : Rigidbody BoxCollider AudioSource TruckDamage2
-        set CarA.TruckDamage2.optionalMeshList [0]
         object CarB tag=Cars pos=0,0.5,-11600 : Rigidbody BoxCollider AudioSource TruckDamage2
-        set CarB.TruckDamage2.optionalMeshList [0]
         object CarC tag=Cars pos=0,0.5,-11700 : Rigidbody BoxCollider AudioSource TruckDamage2
-        set CarC.TruckDamage2.optionalMeshList [0]
         object Coin tag=Coin pos=0,0,-30 : BoxCollider
         object Restart pos=0.9,0.9,0 scale=0,0,1 : GUITexture GUIControlInOutDemand
         set Restart.GUITexture.pixelInset -30,-30,60,60

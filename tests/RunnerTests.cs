@@ -90,7 +90,6 @@ public class RunnerTests
         set Heli.CarHeli.CoinMagnite @CoinMagnite
         set Heli.CarHeli.MyMaterial [12]
         set Heli.CarHeli.policechatter [11]
-        set Heli.CarHeli.AllCars [0]
         object Road : GroundReplacementHeli
         set Road.GroundReplacementHeli.StraightGrounds [3]
         set Road.GroundReplacementHeli.BrokenGrounds [1]
@@ -132,14 +131,12 @@ public class RunnerTests
         set Bike.CarMotorBike.CoinMagnite @CoinMagnite
         set Bike.CarMotorBike.MyMaterial [12]
         set Bike.CarMotorBike.policechatter [11]
-        set Bike.CarMotorBike.AllCars [0]
         object Road : GroundReplacementMotorBike
         set Road.GroundReplacementMotorBike.StraightGrounds [3]
         set Road.GroundReplacementMotorBike.BrokenGrounds [1]
         set Road.GroundReplacementMotorBike.GroundPool [11]
         set Road.GroundReplacementMotorBike.Obsticles [10]
         object Police : AudioSource PoliceControlBike
-        set Police.PoliceControlBike.mywheels [0]
         set Bike.CarMotorBike.RoadController @Road
         set Bike.CarMotorBike.Police @Police
         object Coin tag=Coin pos=0,10,-30 : BoxCollider
