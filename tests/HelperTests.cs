@@ -58,17 +58,18 @@ public class HelperTests
             "object Fancy : DeactivatorOnLowQuality", "object Plain : DeactivatorOnLowQuality",
             "set Plain.DeactivatorOnLowQuality.qualityThreshhold Medium", "set QualityManager.quality Medium",
             "object Rain : RainsplashManager", "object Box parent=Rain : MeshFilter RainsplashBox",
-            "object MainCamera tag=MainCamera pos=0,0,-10 : Camera", "object Crate : Renderer DragTransform",
+            "object MainCamera tag=MainCamera pos=0,0,-10 : Camera", "object Crate : BoxCollider Renderer DragTransform",
             "object Glow : Renderer GlowChange", "object Reset : GUIControls",
             "frames 1", "show Box.MeshFilter.sharedMesh.triangles.Length",
-            "mouse 512 384 down", "send Crate OnMouseDown", "mouse 612 384", "frames 2", "show Crate",
+            "mouse 512 384 down", "frames 1", "show Crate.Renderer.material.color", "mouse 612 384", "frames 2", "show Crate",
             "mouse 612 384 up", "frames 1", "send Glow OnSignal",
             "mouse 40 740 down", "frames 1", "mouse 40 740 up", "frames 1");
 
         Assert.Contains("    1 active Fancy false", trace);
         Assert.DoesNotContain("    1 active Plain false", trace);
         Assert.Contains("    1 show Box.MeshFilter.sharedMesh.triangles.Length = 600", trace);
-        Assert.Contains("    3 show Crate: position (1.5, 0.0, 0.0) rotation (0.0, 0.0, 0.0) active true", trace);
-        Assert.Contains("    6 load level Scene01", trace);
+        Assert.Contains("    2 show Crate.Renderer.material.color = RGBA(0.000, 0.000, 1.000, 1.000)", trace);
+        Assert.Contains("    4 show Crate: position (1.5, 0.0, 0.0) rotation (0.0, 0.0, 0.0) active true", trace);
+        Assert.Contains("    7 load level Scene01", trace);
     }
 }

@@ -9,6 +9,9 @@ public class ShooterLevelTests
         object Zombie tag=Zombie pos=0,1,8 : CharacterController NavMeshAgent Animation FirstPersonControlZombieRaid
         set Zombie.FirstPersonControlZombieRaid.MyAnim @Zombie.Animation
         set Zombie.FirstPersonControlZombieRaid.ZombieType 1
+        object Walker tag=Zombie pos=0,1,-9 : CharacterController NavMeshAgent Animation FirstPersonControlZombieRaid
+        set Walker.FirstPersonControlZombieRaid.MyAnim @Walker.Animation
+        set Walker.FirstPersonControlZombieRaid.ZombieType 1
         object Crate tag=Barrel pos=0,1,14 : BoxCollider BoxController
         set Crate.BoxController.Health 2
         object Coin layer=12 : BoxCollider
@@ -38,13 +41,16 @@ public class ShooterLevelTests
 """;
 
     [Fact]
-    public void ThePlayerShootsPicksUpOpensTheDoorWithItsKeyAndItsDeathEndsTheLevel()
+    public void ThePlayerShootsIsBittenByAFarZombiePicksUpOpensTheDoorWithItsKeyAndItsDeathEndsTheLevel()
     {
         List<string> trace = SceneRun.Play(Level);
         Assert.Contains("    6 instantiate bullet(Clone)", trace);
         Assert.Contains("    6 instantiate Blood(Clone)", trace);
         Assert.Contains("   10 animation Zombie plays crawlDeath", trace);
         Assert.Contains("   12 destroy Crate", trace);
+        Assert.Contains("   51 animation Walker plays walk", trace);
+        Assert.Contains("   80 animation Walker plays Attack1", trace);
+        Assert.Contains("   80 bar TurboBar: 0.9", trace);
         Assert.Contains("  205 sound Player plays riflegunsnd once at volume 1", trace);
         Assert.Contains("  325 instantiate Grenade(Clone)", trace);
         Assert.Contains("  331 text CoinsLabel: 51", trace);

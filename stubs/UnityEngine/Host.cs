@@ -43,6 +43,7 @@ namespace UnityEngine
             levels.Clear();
             loading = inEndOfFrame = false;
             pendingLevel = null;
+            mouseOver = null;
             frameCount = 0;
             time = levelLoadTime = 0;
             levelName = "";
@@ -117,7 +118,9 @@ namespace UnityEngine
             }
             DeliverContacts();
             StartPending();
+            CheckMouse();
             Broadcast("Update");
+            foreach (NavMeshAgent agent in FindLive(typeof(NavMeshAgent)).ToArray()) agent.Step();
             RunInvokes();
             Resume(Wait.Frame);
             Broadcast("LateUpdate");
@@ -642,9 +645,35 @@ namespace UnityEngine
                 bool visible = renderer.isVisible;
                 if (visible == renderer.wasVisible) continue;
                 renderer.wasVisible = visible;
-                foreach (Component c in renderer.gameObject.components.ToArray())
-                    if (c is MonoBehaviour b && !b.destroyed) Message(b, visible ? "OnBecameVisible" : "OnBecameInvisible");
+                Tell(renderer.gameObject, visible ? "OnBecameVisible" : "OnBecameInvisible");
             }
+        }
+
+        // ---- the mouse ----
+
+        static GameObject mouseOver;
+
+        // The object whose collider the main camera's ray through the mouse meets first hears the
+        // mouse come over it, leave it and press on it.
+        static void CheckMouse()
+        {
+            Camera camera = Camera.main;
+            GameObject over = null;
+            if (camera && Physics.Cast(camera.transform.position, camera.ViewportPointToRay(new Vector3(Input.mousePosition.x / Screen.width,
+                Input.mousePosition.y / Screen.height, 0f)).direction, camera.farClipPlane, ~0, null, out RaycastHit hit)) over = hit.collider.gameObject;
+            if (over != mouseOver)
+            {
+                if (mouseOver) Tell(mouseOver, "OnMouseExit");
+                if (over) Tell(over, "OnMouseEnter");
+                mouseOver = over;
+            }
+            if (over && Input.GetMouseButtonDown(0)) Tell(over, "OnMouseDown");
+        }
+
+        static void Tell(GameObject go, string message)
+        {
+            foreach (Component c in go.components.ToArray())
+                if (c is MonoBehaviour b && !b.destroyed) Message(b, message);
         }
 
         // ---- contacts ----

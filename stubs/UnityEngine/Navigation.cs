@@ -28,9 +28,10 @@ namespace UnityEngine
         public void Stop() => stopped = true;
         public void Resume() => stopped = false;
 
-        void Update()
+        // The host's step after the scripts' Update.
+        internal void Step()
         {
-            if (stopped) return;
+            if (stopped || !enabled) return;
             Vector3 toTarget = target - transform.position;
             toTarget.y = 0f;
             if (toTarget.magnitude <= Mathf.Max(stoppingDistance, 0.01f)) return;
