@@ -20,6 +20,7 @@ public class ChaseLevelTests
         set Gun1.GunControl.Bullet @Bullet
         set Gun2.GunControl.Bullet @Bullet
         set Heli.Heli.Guns @Gun1,@Gun2
+        set Heli.Rigidbody.useGravity false
         set Heli.Heli.helianimation @Heli.Animation
         set Heli.Heli.camera1 @MainCamera
         set Heli.Heli.groundDustEffect @Dust
@@ -54,6 +55,7 @@ public class ChaseLevelTests
         object Heli tag=Player pos=-2.1,10,0 : Rigidbody BoxCollider AudioSource Animation Heli
         object Gun1 parent=Heli : AudioSource GunControl
         set Heli.Heli.Guns @Gun1,@Gun1
+        set Heli.Rigidbody.useGravity false
         set Heli.Heli.helianimation @Heli.Animation
         set Heli.Heli.camera1 @MainCamera
         set Heli.Heli.MyMaterial [17]
@@ -97,6 +99,7 @@ public class ChaseLevelTests
         object Handbrake pos=0.1,0.1,0 scale=0,0,1 : GUITexture
         set Handbrake.GUITexture.pixelInset -40,-40,80,80
         object Bike tag=Player pos=-2.1,0.5,0 : Rigidbody BoxCollider AudioSource Animation Bike
+        set Bike.Rigidbody.useGravity false
         set Bike.Bike.helianimation @Bike.Animation
         set Bike.Bike.camera1 @MainCamera
         set Bike.Bike.groundDustEffect @Dust

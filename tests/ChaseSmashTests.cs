@@ -8,6 +8,7 @@ public class ChaseSmashTests
     static readonly string[] Level =
     {
         "level Scene01", "pref Cash 100", "pref CurTruck 2", "pref CurrentMission 1",
+        "object Ground pos=0,-0.5,0 scale=40,1,100000 : BoxCollider",
         "object Prefabs inactive",
         "object Truck1 parent=Prefabs tag=Player : Rigidbody BoxCollider Drivetrain Axles Arcader AudioSource MobileCarController",
         "object Truck2 parent=Prefabs tag=Player : Rigidbody BoxCollider Drivetrain Axles Arcader AudioSource MobileCarController",

@@ -36,7 +36,7 @@ public class HelperTests
             "set Body.ConstrainMotion.xMotion false", "set Body.ConstrainMotion.zMotion false",
             "set Body.Rigidbody.velocity 3,5,2", "frames 50", "show Body.Rigidbody.velocity");
 
-        Assert.Contains("   50 show Body.Rigidbody.velocity = (3.0, 0.0, 2.0)", trace);
+        Assert.Contains("   50 show Body.Rigidbody.velocity = (3.0, -0.2, 2.0)", trace);
     }
 
     [Fact]

@@ -10,10 +10,10 @@ public class IntroTests
         List<string> trace = SceneRun.Play(".", "level Introduction", "object Intro : IntroductionControl",
             "object Logo : Collider AudioSource LogoOnHitSOund",
             "object Ball : Collider Rigidbody", "set Ball.Rigidbody.velocity 0,-7.5,0",
-            "object Soft : Collider Rigidbody", "set Soft.Rigidbody.velocity 0,-2,0",
-            "frames 10", "collide Ball Logo", "collide Soft Logo", "frames 100");
+            "object Soft : Collider Rigidbody", "set Soft.Rigidbody.velocity 0,-1.5,0",
+            "collide Ball Logo", "collide Soft Logo", "frames 110");
 
-        Assert.Contains("   11 sound Logo plays clip at volume 0.5", trace);
+        Assert.Contains("    1 sound Logo plays clip at volume 0.51", trace);
         Assert.Single(trace, line => line.Contains("sound Logo"));
         Assert.Contains("  101 load level CutScene01", trace);
     }

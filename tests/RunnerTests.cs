@@ -84,6 +84,7 @@ public class RunnerTests
         object Prefabs inactive
         object CoinMagnite parent=Prefabs tag=Coin : BoxCollider CoinMagnetHeli
         object Heli tag=Player pos=0,10,0 : Rigidbody BoxCollider AudioSource Animation CarHeli
+        set Heli.Rigidbody.useGravity false
         set Heli.CarHeli.HeliFan @Heli.Animation
         set Heli.CarHeli.camera1 @MainCamera
         set Heli.CarHeli.groundDustEffect @Dust
@@ -148,7 +149,14 @@ public class RunnerTests
         frames 50
         show Bike
         trigger Bike Coin
-        frames 550
+        call Bike.CarMotorBike.GoUp
+        frames 25
+        show Bike
+        frames 75
+        send Bike GoLeft
+        frames 50
+        show Bike
+        frames 400
         trigger Bike Magnet
         frames 200
         show CoinMagnite(Clone)
@@ -159,7 +167,7 @@ public class RunnerTests
 """;
 
     [Fact]
-    public void TheLaneRunnersChangeLaneCollectMagnetizeAndSaveTheirCashWhenTheyCrash()
+    public void TheLaneRunnersChangeLaneJumpCollectMagnetizeAndSaveTheirCashWhenTheyCrash()
     {
         List<string> heli = SceneRun.Play(HeliRunner);
         Assert.Contains("  150 show Heli: position (-7.0, 8.0, -24.1) rotation (0.0, 0.0, 0.0) active true", heli);
@@ -170,7 +178,9 @@ public class RunnerTests
         List<string> bike = SceneRun.Play(BikeRunner);
         Assert.Contains("  150 show Bike: position (-7.0, 0.5, -17.1) rotation (0.0, 0.0, 0.0) active true", bike);
         Assert.Contains("  151 text CoinsGUI: 5", bike);
-        Assert.Contains("  900 show CoinMagnite(Clone): position (-7.0, 1.0, -735.3) rotation (0.0, 0.0, 0.0) active true", bike);
+        Assert.Contains("  175 show Bike: position (-7.0, 1.9, -26.9) rotation (0.0, 0.0, 0.0) active true", bike);
+        Assert.Contains("  300 show Bike: position (-0.1, 1.6, -90.1) rotation (0.0, 0.0, 0.0) active true", bike);
+        Assert.Contains("  900 show CoinMagnite(Clone): position (-0.1, 2.1, -704.9) rotation (0.0, 0.0, 0.0) active true", bike);
         Assert.Contains(" 1126 pref Cash = 5", bike);
     }
 
