@@ -141,7 +141,6 @@ public class AccountAndShopTests
         set Controller.TouchController.touchZones.0.rect 0,300,1024,468
         set Controller.TouchController.touchZones.1.rect 962,706,62,62
         object Hero : DemoDualStickShooterCharaCS
-        set Hero.DemoDualStickShooterCharaCS.ctrl @Controller.TouchController
         object Game : DualStickGameController
         set Game.DualStickGameController.ctrl @Controller.TouchController
         set Game.DualStickGameController.player @Hero.DemoDualStickShooterCharaCS
@@ -154,9 +153,16 @@ public class AccountAndShopTests
         show Hero
         show MainCamera
         touch 0 250 150 ended
-        touch 1 990 730 began
+        touch 1 874 150 began
         frames 1
-        touch 1 990 730 ended
+        touch 1 974 150 moved
+        frames 20
+        show Hero
+        touch 1 974 150 ended
+        frames 1
+        touch 2 990 730 began
+        frames 1
+        touch 2 990 730 ended
         frames 2
         touch 0 150 150 began
         frames 1
@@ -166,15 +172,18 @@ public class AccountAndShopTests
 """;
 
     [Fact]
-    public void TheWalkStickMovesTheCharacterTheCameraKeepsItsOffsetAndThePauseZoneStopsBoth()
+    public void TheWalkStickMovesTheCharacterTheFireStickTurnsItAndFiresAndThePauseZoneStopsBoth()
     {
         List<string> trace = SceneRun.Play(DualStick);
         Assert.Equal(new[]
         {
             "   52 show Hero: position (5.0, 0.0, 0.0) rotation (0.0, 0.0, 0.0) active true",
             "   52 show MainCamera: position (5.0, 5.0, -5.0) rotation (0.0, 0.0, 0.0) active true",
-            "   54 enabled Controller.TouchController false", "   54 paused Hero",
-            "   76 show Hero: position (5.0, 0.0, 0.0) rotation (0.0, 0.0, 0.0) active true",
+            "   53 trigger Hero held",
+            "   73 show Hero: position (5.0, 0.0, 0.0) rotation (0.0, 90.0, 0.0) active true",
+            "   74 trigger Hero let go",
+            "   76 enabled Controller.TouchController false", "   76 paused Hero",
+            "   98 show Hero: position (5.0, 0.0, 0.0) rotation (0.0, 90.0, 0.0) active true",
         }, trace);
     }
 }

@@ -96,26 +96,32 @@ public class DualStickGameController : MonoBehaviour
 			// analog stick 0 - player walk
 			if(stick0.Pressed())
 			{
-				// Stick values are read only while the stick is pressed. These locals exist only
-				// inside this block, so code that moves the player would use them here.
+				// Stick values are read only while the stick is pressed. The player walks along the
+				// stick's direction at its tilt, and stops once it is released.
 				Vector2 pos = stick0.GetVec();
 				float pseud3d_tilt = stick0.GetTilt();
 				float angle = stick0.GetAngle();
 				TouchStick.StickDir digitalVec = stick0.GetDigitalDir();
 				Vector3 worldVec3D = stick0.GetVec3d(false);
+				player.Move(worldVec3D.normalized, pseud3d_tilt);
 			}
+			else player.Move(Vector3.zero, 0);
 			
 
 			// analog stick 1 - player weapon
 			if(stick1.Pressed())
 			{
-				// The fire stick gives the same set of values as the walk stick.
+				// The fire stick gives the same set of values as the walk stick. The player turns to
+				// its angle, faster the more it is tilted, and fires while it is pressed.
 				Vector2 pos = stick1.GetVec();
 				float pseud3d_tilt = stick1.GetTilt();
 				float angle = stick1.GetAngle();
 				TouchStick.StickDir digitalVec = stick1.GetDigitalDir();
 				Vector3 worldVec3D = stick1.GetVec3d(false);
+				player.Aim(angle, pseud3d_tilt);
+				player.SetTriggerState(true);
 			}
+			else player.SetTriggerState(false);
 			
 
 

@@ -2,8 +2,7 @@
 // controller with its sticks and zones fed from the host's touches each frame. A stick is pressed
 // by a touch that starts within its radius and gives the drag from its centre (a vector of length
 // up to 1, its tilt and angle); a zone is a screen rect that reports one-finger (uni) and
-// two-finger (multi) presses, drags and releases. The demo character class moves with the walk
-// stick and pauses when told.
+// two-finger (multi) presses, drags and releases. The demo character does what its caller tells it.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -48,7 +47,8 @@ public class TouchStick
     public Vector2 GetVec() => vec;
     public float GetTilt() => vec.magnitude;
     public float GetAngle() => Mathf.Atan2(vec.x, vec.y) * Mathf.Rad2Deg;
-    public Vector3 GetVec3d(bool inPlane) => new Vector3(vec.x, 0f, vec.y);
+    // The stick's vector on the ground plane, as the game asks for it: not normalized.
+    public Vector3 GetVec3d(bool normalized) => new Vector3(vec.x, 0f, vec.y);
 
     public StickDir GetDigitalDir()
     {
@@ -155,24 +155,43 @@ public class TouchZone
     }
 }
 
-// Control Freak's demo dual-stick character: it walks along the walk stick (stick 0) on the
-// ground plane, and stands still once paused.
+// Control Freak's demo dual-stick character, as far as the game drives it: it walks where Move
+// sends it, turns toward the angle Aim gives (faster the more the stick is tilted), holds its
+// trigger while told to, and stops both when paused. UpdateChara applies this once a frame.
 public class DemoDualStickShooterCharaCS : MonoBehaviour
 {
-    public TouchController ctrl;
-    public float speed = 5f;
-    bool paused;
+    public float runSpeed = 5f;
+    public float turnSpeed = 500f;
+    Vector3 walk;
+    float aimAngle, aimPower;
+    bool trigger;
+
+    // A direction of length 1 and a speed from 0 to 1.
+    public void Move(Vector3 worldDir, float speed) => walk = worldDir * Mathf.Clamp01(speed) * runSpeed;
+
+    public void Aim(float angle, float pow)
+    {
+        aimAngle = angle;
+        aimPower = pow;
+    }
+
+    public void SetTriggerState(bool on)
+    {
+        if (on != trigger) Trace.Write($"trigger {name} {(on ? "held" : "let go")}");
+        trigger = on;
+    }
 
     public void UpdateChara()
     {
-        if (paused || !ctrl) return;
-        Vector2 walk = ctrl.GetStick(0).GetVec();
-        transform.position += new Vector3(walk.x, 0f, walk.y) * speed * Time.deltaTime;
+        float heading = transform.eulerAngles.y, step = turnSpeed * aimPower * Time.deltaTime;
+        transform.rotation = Quaternion.Euler(0f, heading + Mathf.Clamp(Mathf.DeltaAngle(heading, aimAngle), -step, step), 0f);
+        transform.position += walk * Time.deltaTime;
     }
 
     public void OnPause()
     {
-        paused = true;
+        Move(Vector3.zero, 0f);
+        SetTriggerState(false);
         Trace.Write($"paused {name}");
     }
 }
