@@ -36,6 +36,7 @@ public class StreetRaceTests
         set Player.IRDSCarControllerAI.driverName You
         set Player.IRDSUnityCarAIController.throttleButton.texture @Turbo.GUITexture
         set Player.MobileCarController.enabled false
+        set Player.FlipCar.enabled false
         set Player.AxisCarController.enabled false
         object AI1 pos=3,0.5,0 : Rigidbody BoxCollider Drivetrain IRDSCarControllInput IRDSNavigateTWaypoints IRDSCarControllerAI IRDSUnityCarAIController
         set AI1.IRDSCarControllerAI.driverName Rival
@@ -82,19 +83,34 @@ public class StreetRaceTests
         Assert.Contains("  311 text Counter: GO!", trace);
         Assert.Contains("  311 text PlayerLaps: Lap 1/ 2", trace);
         Assert.Contains("  311 text PlayerPosition: Pos 1/ 2", trace);
-        Assert.Contains("  986 text PlayerLaps: Lap 2/ 2", trace);
-        Assert.Contains(" 1310 show AI1: position (123.6, 0.5, 89.6) rotation (0.0, 179.5, 0.0) active true", trace);
-        Assert.Contains(" 1490 text HeaderLabel: You Won!", trace);
-        Assert.Contains(" 1490 pref MissionStars0 = 5", trace);
-        Assert.Contains(" 1490 pref TotalStars = 5", trace);
+        Assert.Contains(" 1009 text PlayerLaps: Lap 2/ 2", trace);
+        Assert.Contains(" 1310 show AI1: position (123.8, 0.5, 92.2) rotation (0.0, 179.1, 0.0) active true", trace);
+        Assert.Contains(" 1539 text HeaderLabel: You Won!", trace);
+        Assert.Contains(" 1539 pref MissionStars0 = 5", trace);
+        Assert.Contains(" 1539 pref TotalStars = 5", trace);
     }
 
     [Fact]
     public void WinningAMissionAgainAddsNoStarsBeyondTheBestSaved()
     {
         List<string> trace = SceneRun.Play(Race.Replace("pref Cash 100", "pref Cash 100\npref UnlockedMissions 1\npref MissionStars0 5\npref TotalStars 5"));
-        Assert.Contains(" 1490 text HeaderLabel: You Won!", trace);
+        Assert.Contains(" 1539 text HeaderLabel: You Won!", trace);
         Assert.DoesNotContain(trace, line => line.Contains(" pref "));
+    }
+
+    [Fact]
+    public void WithoutSteeringHelpThePlayerSteersByTilt()
+    {
+        List<string> trace = SceneRun.Play(Track("Scene01Garmetra").Replace("auto2 true", "auto2 false") + Hud + """
+            frames 10
+            call HUD.Stats.StartRaceButtonClick
+            frames 300
+            accel 0.8,0,0
+            touch 0 921 77 began
+            frames 150
+            show Player
+            """);
+        Assert.Contains("  460 show Player: position (16.3, 0.5, -13.7) rotation (0.0, 194.2, 0.0) active true", trace);
     }
 
     static readonly string CoinMode = Track("SceneCoinCollect01", " TriggerEnterSimpleScript") + Hud + """
@@ -119,6 +135,7 @@ public class StreetRaceTests
 
     static readonly string Flip = Track("Scene01Garmetra") + """
         object Hub tag=GameController
+        set Player.FlipCar.enabled true
         set Player.IRDSCarControllerAI.driverName You
         frames 5
         set Player.Transform.localEulerAngles 0,0,180

@@ -1,5 +1,6 @@
 // Stand-in for UnityCar's CarController: at each fixed step it asks the subclass for the driver's
-// input (GetInput) and hands it to the car's Drivetrain, which moves the body plainly.
+// input (GetInput) and hands it to the car's Drivetrain, which moves the body plainly, and turns
+// the car by its steer input as it rolls.
 // The UnityCar stand-in is compiled into the game's assembly (Game.csproj), not Stubs: the project
 // holds its own copy of UnityCar's Axles, which the library's Modifier uses.
 using UnityEngine;
@@ -10,6 +11,8 @@ public abstract class CarController : MonoBehaviour
 	protected float brakeInput;
 	protected float handbrakeInput;
 	protected Drivetrain drivetrain;
+	// Full steer turns the car this many degrees a second once it rolls at fullTurnSpeed m/s.
+	const float turnRate = 90f, fullTurnSpeed = 5f;
 
 	protected abstract void GetInput(out float throttleInput, out float brakeInput, out float steerInput, out float handbrakeInput, out float clutchInput, out bool startEngineInput, out int targetGear);
 
@@ -20,7 +23,10 @@ public abstract class CarController : MonoBehaviour
 		int targetGear;
 		if (!drivetrain) drivetrain = GetComponent<Drivetrain>();
 		GetInput(out throttleInput, out brakeInput, out steerInput, out handbrakeInput, out clutchInput, out startEngineInput, out targetGear);
-		if (drivetrain) drivetrain.Drive(throttleInput, brakeInput + handbrakeInput, targetGear);
+		if (!drivetrain) return;
+		drivetrain.Drive(throttleInput, brakeInput + handbrakeInput, targetGear);
+		float roll = Mathf.Clamp(drivetrain.velo / fullTurnSpeed, -1f, 1f);
+		transform.Rotate(Vector3.up, Mathf.Clamp(steerInput, -1f, 1f) * turnRate * roll * Time.fixedDeltaTime, Space.World);
 	}
 }
 

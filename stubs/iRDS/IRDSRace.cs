@@ -86,7 +86,6 @@ public class IRDSCarControllerAI : MonoBehaviour
     public string driverName = "";
     public int racePosition;
     public bool wrongWay;
-    public float turnRate = 90f;
     float corneringSpeedFactor = 1f;
     float lapStart, fastestLap, totalTime;
     int lap = 1;
@@ -129,7 +128,6 @@ public class IRDSCarControllerAI : MonoBehaviour
         wrongWay = toNext.z < 0f;
         if (!inputs) return;
         inputs.Set(1f, 0f, steer);
-        if (!inputs.carPilot) transform.Rotate(Vector3.up, steer * turnRate * Time.fixedDeltaTime, Space.World);
     }
 
     public IRDSCarControllInput GetCarInputs() => GetComponent<IRDSCarControllInput>();
