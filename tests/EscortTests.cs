@@ -28,13 +28,18 @@ public class EscortTests
         set Engineer1.EngineerControl.Player @Player
         object End layer=18 : BoxCollider EndMissionTalktoEngineers
         set End.EndMissionTalktoEngineers.Engineers @Engineer1
+        object Coin layer=12 : BoxCollider
+        object Results inactive
+        set GC.GameControllerWithListingSpawnPointsRandomizer.GameOverMenu @Results
+        frames 2
+        trigger Player Coin
         frames 2
         trigger Player End
-        frames 2
+        frames 260
 """;
 
     [Fact]
-    public void TheEngineerFollowsTakesHitsTellsThePlayerOfHisDeathAndTheEngineersApplaudAtTheEnd()
+    public void TheEngineerFollowsTakesHitsTellsThePlayerOfHisDeathAndTheWonLevelEndsWithApplauseCashSavedAndTheResults()
     {
         List<string> trace = SceneRun.Play(Escort);
         Assert.Contains("    1 animation Engineer plays run", trace);
@@ -43,6 +48,9 @@ public class EscortTests
         Assert.Contains("  306 animation Engineer plays death", trace);
         Assert.Contains("  306 text ChasingTime: Wrecked!", trace);
 
-        Assert.Contains("    3 animation Engineer1 plays act01", SceneRun.Play(Applause));
+        List<string> applause = SceneRun.Play(Applause);
+        Assert.Contains("    5 animation Engineer1 plays act01", applause);
+        Assert.Contains("    5 pref Cash = 51", applause);
+        Assert.Contains("  256 active Results true", applause);
     }
 }

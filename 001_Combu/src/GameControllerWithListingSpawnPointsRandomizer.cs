@@ -974,6 +974,16 @@ public class GameControllerWithListingSpawnPointsRandomizer : MonoBehaviour {
 		print("time " + (Time.time - elapsedTime));
 	}
 	
+	// A won level ends the run as Wrecked and SuspectRanAway do: the Cash is saved, and Update
+	// opens the results menu after its wait.
+	void LevelFinished()
+	{
+		GameOver = true;
+		chasing = false;
+		PlayerPrefs.SetInt("Cash", Cash);
+		GameOverTimer = Time.time + 5;
+	}
+	
 	void ShowGameOverMenu()
 	{
 		DidShowMenu = true;
