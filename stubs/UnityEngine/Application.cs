@@ -12,16 +12,10 @@ namespace UnityEngine
         public static void LoadLevel(string name) => Host.LoadLevel(name);
         public static void LoadLevel(int index) => Host.LoadLevel(Host.LevelAt(index));
         public static AsyncOperation LoadLevelAsync(string levelName) => Host.LoadLevel(levelName);
-        public static AsyncOperation LoadLevelAsync(int index) => Host.LoadLevel(Host.LevelAt(index));
     }
 
     public enum RuntimePlatform
     {
-        OSXEditor = 0,
-        OSXPlayer = 1,
-        WindowsPlayer = 2,
-        WindowsEditor = 7,
-        IPhonePlayer = 8,
         Android = 11,
         LinuxPlayer = 13
     }

@@ -24,8 +24,6 @@ namespace UnityEngine
             set => owner.tag = value;
         }
 
-        public bool CompareTag(string tag) => owner.CompareTag(tag);
-
         public T GetComponent<T>() => owner.GetComponent<T>();
         public Component GetComponent(Type type) => owner.GetComponent(type);
         public Component GetComponent(string type) => owner.GetComponent(type);
@@ -33,14 +31,12 @@ namespace UnityEngine
         public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
         public Component GetComponentInChildren(Type type) => owner.GetComponentInChildren(type);
         public T[] GetComponentsInChildren<T>() => owner.GetComponentsInChildren<T>();
-        public T[] GetComponentsInChildren<T>(bool includeInactive) => owner.GetComponentsInChildren<T>(includeInactive);
 
         public void SendMessage(string methodName) => owner.SendMessage(methodName);
         public void SendMessage(string methodName, object value) => owner.SendMessage(methodName, value);
         public void SendMessage(string methodName, SendMessageOptions options) => owner.SendMessage(methodName, options);
         public void SendMessage(string methodName, object value, SendMessageOptions options) => owner.SendMessage(methodName, value, options);
         public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) => owner.SendMessageUpwards(methodName, value, options);
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) => owner.BroadcastMessage(methodName, parameter, options);
     }
 
     public class Behaviour : Component
@@ -64,8 +60,8 @@ namespace UnityEngine
     {
         public static void print(object message) => Debug.Log(message);
 
-        public Coroutine StartCoroutine(IEnumerator routine) => Host.StartCoroutine(this, routine, null);
-        public Coroutine StartCoroutine_Auto(IEnumerator routine) => Host.StartCoroutine(this, routine, null);
+        public Coroutine StartCoroutine(IEnumerator routine) => Host.StartCoroutine(this, routine);
+        public Coroutine StartCoroutine_Auto(IEnumerator routine) => Host.StartCoroutine(this, routine);
         public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
 
         public Coroutine StartCoroutine(string methodName, object value)
@@ -77,20 +73,13 @@ namespace UnityEngine
                 return null;
             }
             var routine = (IEnumerator)method.Invoke(this, method.GetParameters().Length == 0 ? null : new[] { value });
-            return Host.StartCoroutine(this, routine, methodName);
+            return Host.StartCoroutine(this, routine);
         }
-
-        public void StopCoroutine(string methodName) => Host.StopCoroutines(this, c => c.methodName == methodName);
-        public void StopCoroutine(IEnumerator routine) => Host.StopCoroutines(this, c => c.Runs(routine));
-        public void StopCoroutine(Coroutine routine) => Host.StopCoroutines(this, c => c == routine);
-        public void StopAllCoroutines() => Host.StopCoroutines(this, c => true);
 
         public void Invoke(string methodName, float time) => Host.AddInvoke(this, methodName, time, -1f);
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Host.AddInvoke(this, methodName, time, repeatRate);
         public void CancelInvoke() => Host.CancelInvokes(this, null);
         public void CancelInvoke(string methodName) => Host.CancelInvokes(this, methodName);
-        public bool IsInvoking(string methodName) => Host.IsInvoking(this, methodName);
-        public bool IsInvoking() => Host.IsInvoking(this, null);
     }
 
     public enum SendMessageOptions

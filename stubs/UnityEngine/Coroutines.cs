@@ -27,20 +27,16 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
-        internal string methodName;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done;
         internal Host.Wait wait;
         internal int yieldFrame;
         internal double resumeAt;
         internal object waitOn;
-
-        internal bool Runs(IEnumerator routine) => stack.Contains(routine);
     }
 
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress => isDone ? 1f : 0f;
     }
 }

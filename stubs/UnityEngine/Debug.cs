@@ -4,7 +4,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Trace.Write("log: " + Text(message));
-        public static void Log(object message, Object context) => Log(message);
         public static void LogWarning(object message) => Trace.Write("warning: " + Text(message));
         public static void LogWarning(object message, Object context) => LogWarning(message);
         public static void LogError(object message) => Trace.Write("error: " + Text(message));
@@ -16,7 +15,6 @@ namespace UnityEngine
             LogError($"{exception.GetType().Name}: {exception.Message}{(at != null ? $" (at {at.DeclaringType?.Name}.{at.Name})" : "")}");
         }
 
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 
         static string Text(object message) => message == null ? "Null" : message.ToString();

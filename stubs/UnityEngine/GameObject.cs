@@ -12,8 +12,6 @@ namespace UnityEngine
         internal bool activeFlag = true;
         string tagName = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -39,8 +37,6 @@ namespace UnityEngine
             get => tagName;
             set => tagName = value;
         }
-
-        public bool CompareTag(string tag) => tagName == tag;
 
         public bool activeSelf => activeFlag;
 
@@ -93,8 +89,7 @@ namespace UnityEngine
         public Component AddComponent(Type componentType)
         {
             foreach (RequireComponent need in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type required in new[] { need.m_Type0, need.m_Type1, need.m_Type2 })
-                    if (required != null && GetComponent(required) == null) AddComponent(required);
+                if (GetComponent(need.needed) == null) AddComponent(need.needed);
             var component = (Component)Activator.CreateInstance(componentType, true);
             Attach(component);
             Host.Added(component);
@@ -151,18 +146,6 @@ namespace UnityEngine
             for (Transform t = transform; t != null; t = t.parent)
                 received |= Host.Send(t.gameObject, methodName, true, value, SendMessageOptions.DontRequireReceiver);
             if (!received && options == SendMessageOptions.RequireReceiver) Host.NoReceiver(methodName);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            if (!Broadcast(this, methodName, parameter) && options == SendMessageOptions.RequireReceiver) Host.NoReceiver(methodName);
-        }
-
-        static bool Broadcast(GameObject go, string methodName, object parameter)
-        {
-            bool received = Host.Send(go, methodName, true, parameter, SendMessageOptions.DontRequireReceiver);
-            foreach (Transform child in go.transform.children.ToArray()) received |= Broadcast(child.gameObject, methodName, parameter);
-            return received;
         }
 
         public static GameObject Find(string name)

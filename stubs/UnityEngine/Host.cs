@@ -28,7 +28,7 @@ namespace UnityEngine
         static string pendingLevel;
 
         internal static int frameCount;
-        internal static double time, levelLoadTime;
+        internal static double time;
         internal static string levelName = "";
 
         /// Forgets the scene, time, input, prefs and resources: a fresh start of the game.
@@ -45,7 +45,7 @@ namespace UnityEngine
             pendingLevel = null;
             mouseOver = null;
             frameCount = 0;
-            time = levelLoadTime = 0;
+            time = 0;
             levelName = "";
             Time.timeScale = 1f;
             Time.fixedDeltaTime = 0.02f;
@@ -208,7 +208,7 @@ namespace UnityEngine
                 Debug.LogException(e.InnerException);
                 return;
             }
-            if (result is IEnumerator routine && method.ReturnType == typeof(IEnumerator)) StartCoroutine(b, routine, null);
+            if (result is IEnumerator routine && method.ReturnType == typeof(IEnumerator)) StartCoroutine(b, routine);
         }
 
         /// SendMessage as Unity does it: every behaviour of an active object with a method of that
@@ -485,14 +485,14 @@ namespace UnityEngine
 
         internal enum Wait { Frame, Seconds, FixedUpdate, EndOfFrame, Routine, Load }
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (!owner.gameObject.activeInHierarchy)
             {
                 Debug.LogError($"Coroutine couldn't be started because the the game object '{owner.name}' is inactive!");
                 return null;
             }
-            var c = new Coroutine { owner = owner, methodName = methodName };
+            var c = new Coroutine { owner = owner };
             c.stack.Push(routine);
             coroutines.Add(c);
             Step(c);
@@ -614,9 +614,6 @@ namespace UnityEngine
         internal static void CancelInvokes(MonoBehaviour owner, string method) =>
             invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
 
-        internal static bool IsInvoking(MonoBehaviour owner, string method) =>
-            invokes.Any(i => i.owner == (object)owner && (method == null || i.method == method));
-
         static void RunInvokes()
         {
             foreach (InvokeCall call in invokes.ToArray())
@@ -715,7 +712,6 @@ namespace UnityEngine
                 if (go.transform.parent == null && !go.keepOnLoad) DestroyNow(go, false);
             doomed.RemoveAll(d => !d.target);
             BeginLoad(level);
-            levelLoadTime = time;
             EndLoad();
             foreach (AsyncOperation op in loads) op.isDone = true;
             loads.Clear();

@@ -46,7 +46,7 @@ namespace UnityEngine
         {
             var position = new Vector2(x, y);
             int index = touchList.FindIndex(t => t.fingerId == fingerId);
-            Touch touch = index >= 0 ? touchList[index] : new Touch { fingerId = fingerId, position = position, tapCount = 1 };
+            Touch touch = index >= 0 ? touchList[index] : new Touch { fingerId = fingerId, position = position };
             touch.deltaPosition = position - touch.position;
             touch.position = position;
             touch.phase = phase;
@@ -73,12 +73,7 @@ namespace UnityEngine
 
         static string Name(KeyCode key) => key.ToString().ToLowerInvariant();
 
-        public static bool GetKey(KeyCode key) => held.Contains(Name(key));
-        public static bool GetKey(string name) => held.Contains(name.ToLowerInvariant());
         public static bool GetKeyDown(KeyCode key) => pressed.Contains(Name(key));
-        public static bool GetKeyDown(string name) => pressed.Contains(name.ToLowerInvariant());
-        public static bool GetKeyUp(KeyCode key) => released.Contains(Name(key));
-        public static bool GetButton(string buttonName) => held.Contains(buttonName.ToLowerInvariant());
         public static bool GetButtonDown(string buttonName) => pressed.Contains(buttonName.ToLowerInvariant());
         public static bool GetMouseButton(int button) => held.Contains("mouse " + button);
         public static bool GetMouseButtonDown(int button) => pressed.Contains("mouse " + button);
@@ -97,7 +92,6 @@ namespace UnityEngine
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
         public float deltaTime { get; set; }
-        public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
     }
 

@@ -173,7 +173,7 @@ namespace UnityEngine
         }
     }
 
-    public enum LightShadows { None, Hard, Soft }
+    public enum LightShadows { None }
 
     public class Light : Behaviour
     {

@@ -8,8 +8,6 @@ namespace UnityEngine
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float fixedTime => (float)Host.time;
         public static float timeScale { get; set; } = 1f;
-        public static float timeSinceLevelLoad => (float)(Host.time - Host.levelLoadTime);
-        public static float realtimeSinceStartup => Host.frameCount * 0.02f;
         public static int frameCount => Host.frameCount;
     }
 }

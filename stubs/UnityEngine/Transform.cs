@@ -48,7 +48,6 @@ namespace UnityEngine
         }
 
         public Transform root => parentTransform == null ? this : parentTransform.root;
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
@@ -117,8 +116,6 @@ namespace UnityEngine
             return parentTransform == null ? p : parentTransform.TransformPoint(p);
         }
 
-        public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
-
         public Vector3 InverseTransformPoint(Vector3 position)
         {
             Vector3 p = parentTransform == null ? position : parentTransform.InverseTransformPoint(position);
@@ -129,7 +126,6 @@ namespace UnityEngine
         static float Divide(float value, float scale) => scale == 0f ? 0f : value / scale;
 
         public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
-        public Vector3 TransformDirection(float x, float y, float z) => rotation * new Vector3(x, y, z);
         public Vector3 InverseTransformDirection(Vector3 direction) => Quaternion.Inverse(rotation) * direction;
 
         public void Translate(Vector3 translation) => Translate(translation, Space.Self);
@@ -139,9 +135,6 @@ namespace UnityEngine
 
         public void Translate(Vector3 translation, Transform relativeTo) =>
             position += relativeTo ? relativeTo.TransformDirection(translation) : translation;
-
-        public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z), Space.Self);
-        public void Translate(float x, float y, float z, Space relativeTo) => Translate(new Vector3(x, y, z), relativeTo);
 
         public void Rotate(Vector3 eulerAngles) => Rotate(eulerAngles, Space.Self);
 
@@ -153,7 +146,6 @@ namespace UnityEngine
         }
 
         public void Rotate(float xAngle, float yAngle, float zAngle) => Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self);
-        public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo) => Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo);
         public void Rotate(Vector3 axis, float angle) => Rotate(axis, angle, Space.Self);
 
         public void Rotate(Vector3 axis, float angle, Space relativeTo)
@@ -173,7 +165,6 @@ namespace UnityEngine
         public void RotateAround(Vector3 axis, float angle) => Rotate(axis, angle, Space.World);
 
         public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
-        public void LookAt(Transform target, Vector3 worldUp) => LookAt(target.position, worldUp);
         public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
 
         public void LookAt(Vector3 worldPosition, Vector3 worldUp)

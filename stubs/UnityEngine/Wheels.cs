@@ -6,12 +6,12 @@ namespace UnityEngine
 {
     public struct JointSpring
     {
-        public float spring, damper, targetPosition;
+        public float spring, damper;
     }
 
     public struct WheelFrictionCurve
     {
-        public float extremumSlip, extremumValue, asymptoteSlip, asymptoteValue, stiffness;
+        public float stiffness;
     }
 
     public struct WheelHit

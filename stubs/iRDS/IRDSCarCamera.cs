@@ -1,5 +1,6 @@
 // Stand-in for the iRDS race library's car camera: which car it watches (the player's or another
-// driver's), its view, and whether the road or free camera is on. Nothing is drawn.
+// driver's) and whether the free camera is on. Nothing is drawn, so a change of view or of the
+// road camera shows nothing here.
 using UnityEngine;
 
 public class IRDSCarCamera : MonoBehaviour
@@ -7,8 +8,6 @@ public class IRDSCarCamera : MonoBehaviour
     public bool freeCamera;
     public bool forceFreeCamera;
     int target;
-    int view;
-    bool roadCamera;
 
     public void changeTarget() => changeTarget(target + 1);
 
@@ -20,9 +19,9 @@ public class IRDSCarCamera : MonoBehaviour
 
     public void ChangeToPlayerCar() => target = System.Array.IndexOf(FindObjectsOfType<IRDSCarControllerAI>(), IRDSStatistics.GetCurrentCar());
 
-    public void changeView() => view = (view + 1) % 3;
+    public void changeView() { }
 
-    public void ActivateRoadCamera() => roadCamera = true;
+    public void ActivateRoadCamera() { }
 
-    public void DeactivateRoadCamera() => roadCamera = false;
+    public void DeactivateRoadCamera() { }
 }

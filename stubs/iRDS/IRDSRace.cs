@@ -60,14 +60,15 @@ public class IRDSCarControllInput : MonoBehaviour
     public bool auto1;
     public bool auto2;
     public bool auto3;
-    float throttle, brake, steer, handbrake;
+    float throttle, brake, steer;
     int targetGear = 2;
 
     public bool GetCarPilot() => carPilot;
     public float GetThrottleInput() => throttle;
     public float GetBrakeInput() => brake;
     public float GetSteerInput() => steer;
-    public float GetHandBrakeInput() => handbrake;
+    // The plain AI driver never pulls the handbrake.
+    public float GetHandBrakeInput() => 0f;
     public int GetTargetGear() => targetGear;
     public void SetTargetGear(int gear) => targetGear = gear;
     public void setThrottleInput(float value) => throttle = value;
