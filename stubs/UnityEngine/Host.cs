@@ -656,8 +656,11 @@ namespace UnityEngine
         {
             Camera camera = Camera.main;
             GameObject over = null;
-            if (camera && Physics.Cast(camera.transform.position, camera.ViewportPointToRay(new Vector3(Input.mousePosition.x / Screen.width,
-                Input.mousePosition.y / Screen.height, 0f)).direction, camera.farClipPlane, ~0, null, out RaycastHit hit)) over = hit.collider.gameObject;
+            if (camera)
+            {
+                Ray ray = camera.ViewportPointToRay(new Vector3(Input.mousePosition.x / Screen.width, Input.mousePosition.y / Screen.height, 0f));
+                if (Physics.Cast(ray.origin, ray.direction, camera.farClipPlane, ~0, null, out RaycastHit hit)) over = hit.collider.gameObject;
+            }
             if (over != mouseOver)
             {
                 if (mouseOver) Tell(mouseOver, "OnMouseExit");
@@ -667,10 +670,11 @@ namespace UnityEngine
             if (over && Input.GetMouseButtonDown(0)) Tell(over, "OnMouseDown");
         }
 
-        static void Tell(GameObject go, string message)
+        // The message to every live script of the object, with its argument if it has one.
+        static void Tell(GameObject go, string message, bool hasArg = false, object arg = null)
         {
             foreach (Component c in go.components.ToArray())
-                if (c is MonoBehaviour b && !b.destroyed) Message(b, message);
+                if (c is MonoBehaviour b && !b.destroyed) Message(b, message, hasArg, arg);
         }
 
         // ---- contacts ----
@@ -695,8 +699,7 @@ namespace UnityEngine
             string phase = kind == "exit" ? "Exit" : kind == "touch" ? "Stay" : "Enter";
             string message = (trigger ? "OnTrigger" : "OnCollision") + phase;
             object arg = trigger ? (object)theirs : new Collision(self, theirs, other, Velocity(self) - Velocity(other));
-            foreach (Component c in self.components.ToArray())
-                if (c is MonoBehaviour b && !b.destroyed) Message(b, message, true, arg);
+            Tell(self, message, true, arg);
         }
 
         static Vector3 Velocity(GameObject go) => go.GetComponent<Rigidbody>() is Rigidbody body && body ? body.velocity : Vector3.zero;
