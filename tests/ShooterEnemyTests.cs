@@ -63,8 +63,21 @@ public class ShooterEnemyTests
         Assert.Contains("    1 bar HealthBar(Clone): 1", trace);
         Assert.Contains("  101 bar HealthBar(Clone): 0.75", trace);
         Assert.Contains("  103 bar HealthBar(Clone): 0.25", trace);
-        Assert.Contains("  104 sound Boss plays DieSound once at volume 1", trace);
+        Assert.Contains("  104 sound plays DieSound at (9.0, 0.0, 0.0) at volume 1", trace);
         Assert.Contains("  104 instantiate Key(Clone)", trace);
         Assert.Contains("  104 text Smashes: 1 kills", trace);
+    }
+
+    [Fact]
+    public void ARespawnedBossSpotsThePlayerAgainAndAttacks()
+    {
+        List<string> trace = SceneRun.Play(Boss.Substring(0, Boss.IndexOf("        frames 100")) + """
+            frames 120
+            send Boss Respawn
+            frames 120
+            """);
+        Assert.Contains("   51 sound Boss plays WarningSound once at volume 1", trace);
+        Assert.Contains("  170 sound Boss plays WarningSound once at volume 1", trace);
+        Assert.Contains("  221 animation Boss plays attack2", trace);
     }
 }

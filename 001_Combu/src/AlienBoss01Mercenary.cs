@@ -579,7 +579,7 @@ if (Dead == false) {
 					}
 					
 		var ReferencetoAudio = GetComponent<AudioSource>();
-			ReferencetoAudio.PlayOneShot(DieSound);
+			AudioSource.PlayClipAtPoint(DieSound, Tr.position, ReferencetoAudio.volume);
 			
 			Player.SendMessage("CoinCollect", EarnCoinValue, SendMessageOptions.DontRequireReceiver);
 			Player.SendMessage("Kills",SendMessageOptions.DontRequireReceiver);
@@ -694,7 +694,10 @@ if (Dead == false) {
 
 	void Respawn () { 
 		PlayerCloseBy = false;
+		PlayerShotAtMe = false;
 		Dead = false;
 		gotSpoted = false;
+		CancelInvoke("CheckForPlayer");
+		InvokeRepeating("CheckForPlayer",1,1);
 	}
 }

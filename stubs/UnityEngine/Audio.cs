@@ -35,7 +35,7 @@ namespace UnityEngine
 
         public void PlayOneShot(AudioClip clip) => Trace.Write($"sound {name} plays {Clip(clip)} once at volume {volume:0.##}");
 
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) => Trace.Write($"sound plays {Clip(clip)} at {position}");
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume = 1f) => Trace.Write($"sound plays {Clip(clip)} at {position} at volume {volume:0.##}");
 
         static string Clip(AudioClip clip) => clip ? clip.name : "no clip";
     }
