@@ -85,13 +85,13 @@ public class Axles : MonoBehaviour {
 	
 	/// <summary>
 	/// Upgrades are added on top of the values set in the inspector, and this happens once each
-	/// time Awake runs. The wheel lists are built at the end so they are ready before any Start.
+	/// time Awake runs in play mode. The wheel lists are built at the end so they are ready before any Start.
 	/// </summary>
 	void Awake () {
 		
 		// Only the object tagged "Player" gets upgrades. Other vehicles that use this component
 		// keep their inspector values.
-		if ( gameObject.tag == "Player") {
+		if ( Application.isPlaying && gameObject.tag == "Player") {
 			// GetInt returns 0 when "CurTruck" was never saved. No branch matches 0, so a fresh
 			// profile gets no upgrades. Values above 12 get none either.
 			if (PlayerPrefs.GetInt("CurTruck") == 1) {

@@ -7,6 +7,8 @@ namespace UnityEngine
         public static string loadedLevelName => Host.levelName;
         public static int loadedLevel => Host.LevelIndex(Host.levelName);
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
+        // The Player only plays; there is no editor.
+        public static bool isPlaying => true;
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
         public static void LoadLevel(string name) => Host.LoadLevel(name);
