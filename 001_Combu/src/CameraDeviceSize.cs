@@ -53,7 +53,7 @@ public class CameraDeviceSize : MonoBehaviour
 		}
 		else if (DeviceNum == 2)
 		{
-			if (MyCamera.orthographicSize >= iPhoneCameraSize -10)	{	MyCamera.orthographicSize -=0.1f;	}
+			if (MyCamera.orthographicSize >= iPhoneCameraSize - 10f * iPhoneCameraSize / iPadCameraSize)	{	MyCamera.orthographicSize -=0.1f;	}
 		}
 		
 		yield return new WaitForSeconds (0.5f);
