@@ -54,20 +54,20 @@ public class CameraDeviceSizeProspective : MonoBehaviour {
 	
 	IEnumerator Zoom()
 	{
-		// Each call lowers orthographicSize by 0.1 while it is at least the chosen size minus 10;
+		// Each call lowers fieldOfView by 0.1 while it is at least the chosen size minus 10;
 		// DeviceNum 3 is never changed here.
 		if(DeviceNum==1)
 		{
-			if(MyCamera.orthographicSize>=iPadCameraSize-10)
+			if(MyCamera.fieldOfView>=iPadCameraSize-10)
 			{
-				MyCamera.orthographicSize=MyCamera.orthographicSize-0.1f;
+				MyCamera.fieldOfView=MyCamera.fieldOfView-0.1f;
 			}
 		}
 		else if(DeviceNum==2)
 		{
-			if(MyCamera.orthographicSize>=iPhoneCameraSize-10)
+			if(MyCamera.fieldOfView>=iPhoneCameraSize-10)
 			{
-				MyCamera.orthographicSize=MyCamera.orthographicSize-0.1f;
+				MyCamera.fieldOfView=MyCamera.fieldOfView-0.1f;
 			}
 		}
 		
