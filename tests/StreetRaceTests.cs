@@ -152,4 +152,15 @@ public class StreetRaceTests
         Assert.Contains("   55 show Player: position (-3.0, 0.5, 0.0) rotation (0.0, 0.0, 180.1) active true", trace);
         Assert.Contains("   55 show Player: position (0.0, 2.0, 120.0) rotation (0.0, 0.0, 0.0) active true", trace);
     }
+
+    [Fact]
+    public void AtTheFifthWaypointFlipPutsTheCarAtTheFirst()
+    {
+        List<string> trace = SceneRun.Play(Flip + "\n" + """
+            set Player.IRDSNavigateTWaypoints.currentWaypoint 5
+            call Player.FlipCar.Flip
+            show Player
+            """);
+        Assert.Contains("   55 show Player: position (0.0, 2.0, 20.0) rotation (0.0, 0.0, 0.0) active true", trace);
+    }
 }

@@ -100,15 +100,15 @@ public class FlipCar : MonoBehaviour
         }
         mySteer = carAI.GetCarInputs().GetSteerInput();
 
-        // Below gear 1 the steer direction is mirrored. Example: steer 0.5 with fixedDeltaTime
+        // Below gear 1 the steer direction is mirrored. Example: steer 0.5 with deltaTime
         // 0.02 turns 0.5 × 300 × 0.02 = 3 degrees.
         if (myDriveTrain2.gear < 1)
         {
-            requiredAngle -= Mathf.Clamp(mySteer, -1, 1) * 300 * Time.fixedDeltaTime;
+            requiredAngle -= Mathf.Clamp(mySteer, -1, 1) * 300 * Time.deltaTime;
         }
         else
         {
-            requiredAngle += Mathf.Clamp(mySteer, -1, 1) * 300 * Time.fixedDeltaTime;
+            requiredAngle += Mathf.Clamp(mySteer, -1, 1) * 300 * Time.deltaTime;
         }
 
         transform.eulerAngles = new Vector3(transform.eulerAngles.x, requiredAngle, transform.eulerAngles.z);
@@ -126,7 +126,7 @@ public class FlipCar : MonoBehaviour
     {
         if (NVwp)
         {
-            if (carAI.GetCurrentWaypoint() - 5 > 0)
+            if (carAI.GetCurrentWaypoint() - 5 >= 0)
             {
                 myTransform.rotation = Quaternion.LookRotation(IRDSWPManager.GetWaypointsList()[carAI.GetCurrentWaypoint() - 5].forward);
             }
@@ -144,7 +144,7 @@ public class FlipCar : MonoBehaviour
 
         if (respawnAtWP)
         {
-            if (carAI.GetCurrentWaypoint() - 5 > 0)
+            if (carAI.GetCurrentWaypoint() - 5 >= 0)
             {
                 myTransform.position = IRDSWPManager.GetWaypointsList()[carAI.GetCurrentWaypoint() - 5].position + Vector3.up * spawnHeight;
             }
