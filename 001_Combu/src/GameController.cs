@@ -1748,7 +1748,7 @@ public class GameController : MonoBehaviour {
 		
 								currCoins += curval;
 								
-								TotalCash += currCoins;
+								TotalCash += curval;
 								
 								CashLabel.text = "Got " + CurrentCash + " Coin/s";
 									
