@@ -1004,7 +1004,7 @@ public class GameControllerWithListingSpawnPointsRandomizer : MonoBehaviour {
     	
     	CurrentCash = curval;
 		currCoins = currCoins + curval;
-		TotalCash = TotalCash + currCoins;
+		TotalCash = TotalCash + curval;
 		if (CurrentCash == 1)
 		{
 		CashLabel.text = "Got " + CurrentCash + " Coin";
