@@ -162,8 +162,8 @@ public class HeliControlZRaid : MonoBehaviour
 				nextFire2 = Time.time + fireRate2;
 				for (int i = 0; i < GunShotMuzzle.Length; i++)
 				{
-					// Skips muzzles that have been destroyed.
-					if(GunShotMuzzle[i])
+					// Skips muzzles that have been destroyed or silenced.
+					if(GunShotMuzzle[i] && GunShotMuzzle[i].gameObject.activeInHierarchy)
 					{
 						GunShotMuzzle[i].Emit();
 						
@@ -394,5 +394,10 @@ public class HeliControlZRaid : MonoBehaviour
     void Respawn()
     {
         Dead = false;
+        gotSpoted = false;
+        Right1 = 0;
+        Right2 = 0;
+        Left1 = 0;
+        Left2 = 0;
     }
 }
