@@ -458,6 +458,8 @@ public class MarineFlyingiShooter : MonoBehaviour {
 			
 			takingDamage=true;
 			
+			string idleAnim=whichAnim;
+			
 			MyAnimation.wrapMode = WrapMode.Once;
 			
 			whichAnim="hit_01";
@@ -468,6 +470,12 @@ public class MarineFlyingiShooter : MonoBehaviour {
 		
 			// Clears the guard half a second before the hit clip ends.
 			yield return  new WaitForSeconds(MyAnimation[whichAnim].length-.5f);
+		
+			MyAnimation.wrapMode = WrapMode.Loop;
+			
+			whichAnim=idleAnim;
+			
+			MyAnimation.CrossFade(whichAnim);
 		
 			takingDamage=false;
 		}
