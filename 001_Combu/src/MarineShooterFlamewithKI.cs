@@ -893,8 +893,13 @@ public class MarineShooterFlamewithKI : MonoBehaviour {
 		
 		PlayerCloseBy=false;
 		
+		PlayerShotAtMe=false;
+		
 		Dead=false;
 		gotSpoted=false;
+		
+		CancelInvoke("CheckForPlayer");
+		InvokeRepeating("CheckForPlayer",1,1);
 		
 	}
   
