@@ -663,7 +663,7 @@ public class MarineShooterwithKI : MonoBehaviour {
 	
 	void PlayDead () {
 		MyAnimation.wrapMode = WrapMode.Once;
-		MyAudio.PlayOneShot (DieSound);
+		AudioSource.PlayClipAtPoint (DieSound, Tr.position);
 		Player.SendMessage ("CoinCollect",EarnCoinValue,SendMessageOptions.DontRequireReceiver);
 		Player.SendMessage ("Kills",SendMessageOptions.DontRequireReceiver);
 		MyAnimation.Stop ();
@@ -728,7 +728,10 @@ public class MarineShooterwithKI : MonoBehaviour {
 	/// </summary>
 	void Respawn () {
 		PlayerCloseBy =false;
+		PlayerShotAtMe = false;
 		Dead = false;
 		gotSpoted = false;
+		CancelInvoke("CheckForPlayer");
+		InvokeRepeating("CheckForPlayer",1,1);
 	}
 }
