@@ -739,7 +739,8 @@ public class MarineShooterwithTwoKI : MonoBehaviour {
 			Destroy(gameObject,5) ;
 			
 			
-			MyShieldCollider.isTrigger = true;
+			if (MyShieldCollider != null)
+				MyShieldCollider.isTrigger = true;
 			ShieldDamageEffect.SetActive(true);
 
 			StartCoroutine(SinkDown());
@@ -842,6 +843,13 @@ public class MarineShooterwithTwoKI : MonoBehaviour {
 		PlayerCloseBy = false;
 		Dead = false;
 		gotSpoted = false;
+		PlayerShotAtMe = false;
+		FarAttack = false;
+		FarAttackInProgress = false;
+		CloseAttackInProgress = false;
+		takingDamage = false;
+		CancelInvoke("CheckForPlayer");
+		InvokeRepeating("CheckForPlayer", 1f, 1);
 	}
 	
 	
