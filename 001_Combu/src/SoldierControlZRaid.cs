@@ -280,6 +280,7 @@ public class SoldierControlZRaid : MonoBehaviour {
 							GetComponent<AudioSource>().PlayOneShot(ShotSound);
 							GunShotMuzzle.Emit();
 							Instantiate( bullet, bullerPos, Quaternion.LookRotation(fwd));
+							Player.gameObject.SendMessage("GotHit", DamageValue);
 						}	
 					}
 					if(Bazoca == 5){
