@@ -513,6 +513,7 @@ public class SoldierControlZRaidWithNavMesh : MonoBehaviour {
 	void Respawn() {
 
 		Dead = false;
+		gotSpoted = false;
 		
 	}
 }
