@@ -143,6 +143,7 @@ public class SpaceShipFastSpaceCraze : MonoBehaviour {
 				}
 				else{
 					ShootingWeapon = false;
+					MyWeapon.SetActive(false);
 				}
 			}
 
