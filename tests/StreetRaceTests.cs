@@ -99,6 +99,23 @@ public class StreetRaceTests
     }
 
     [Fact]
+    public void WithThreeDriversEachStandingsRowShowsItsOwnDriver()
+    {
+        string third = "object AI2 pos=6,0.5,0 : Rigidbody BoxCollider Drivetrain IRDSCarControllInput IRDSNavigateTWaypoints IRDSCarControllerAI IRDSUnityCarAIController\n" +
+            "set AI2.IRDSCarControllerAI.driverName Third\nobject HUD tag=GameController";
+        List<string> trace = SceneRun.Play(Track("Scene01Garmetra") + Hud.Replace("object HUD tag=GameController", third)
+            .Replace("drivers @Player.IRDSCarControllerAI,@AI1.IRDSCarControllerAI", "drivers @Player.IRDSCarControllerAI,@AI1.IRDSCarControllerAI,@AI2.IRDSCarControllerAI")
+            .Replace("AICar02 @AI1", "AICar02 @AI2") + """
+            frames 10
+            call HUD.Stats.StartRaceButtonClick
+            frames 301
+            """);
+        Assert.Contains("  311 text FirstPlayer: 1- You   00:00.00", trace);
+        Assert.Contains("  311 text SecondPlayer: 2- Rival   00:00.00", trace);
+        Assert.Contains("  311 text ThirdPlayer: 3- Third   00:00.00", trace);
+    }
+
+    [Fact]
     public void WithoutSteeringHelpThePlayerSteersByTilt()
     {
         List<string> trace = SceneRun.Play(Track("Scene01Garmetra").Replace("auto2 true", "auto2 false") + Hud + """

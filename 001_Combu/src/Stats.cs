@@ -1111,7 +1111,7 @@ public class Stats : MonoBehaviour
                                 AI01drivetrain = AIc.GetComponent<Drivetrain>();
                                 gotAI01drivetrain = true;
                             }
-                            AI01CurPos = stats.GetCurrentCarPosition();
+                            AI01CurPos = pos;
                             if (AI01CurPos == 1)
                             {
                                 FirstPlayer.text = "1- " + AICar01.GetDriverName() + "   " + AICar01.GetEllapsedTimeString();
@@ -1133,7 +1133,7 @@ public class Stats : MonoBehaviour
                                 AI02drivetrain = AIc.GetComponent<Drivetrain>();
                                 gotAI02drivetrain = true;
                             }
-                            AI02CurPos = stats.GetCurrentCarPosition();
+                            AI02CurPos = pos;
                             if (AI02CurPos == 1)
                             {
                                 FirstPlayer.text = "1- " + AICar02.GetDriverName() + "   " + AICar02.GetEllapsedTimeString();
@@ -1157,7 +1157,7 @@ public class Stats : MonoBehaviour
                                 AI01drivetrain = AIc.GetComponent<Drivetrain>();
                                 gotAI01drivetrain = true;
                             }
-                            AI01CurPos = stats.GetCurrentCarPosition();
+                            AI01CurPos = pos;
                             if (foundAI01)
                             {
                                 if (AI01CurPos == 1)
@@ -1189,7 +1189,7 @@ public class Stats : MonoBehaviour
                                 AI02drivetrain = AIc.GetComponent<Drivetrain>();
                                 gotAI02drivetrain = true;
                             }
-                            AI02CurPos = stats.GetCurrentCarPosition();
+                            AI02CurPos = pos;
                             if (foundAI02)
                             {
                                 if (AI02CurPos == 1)
@@ -1221,7 +1221,7 @@ public class Stats : MonoBehaviour
                                 AI03drivetrain = AIc.GetComponent<Drivetrain>();
                                 gotAI03drivetrain = true;
                             }
-                            AI03CurPos = stats.GetCurrentCarPosition();
+                            AI03CurPos = pos;
                             if (foundAI03)
                             {
                                 if (AI03CurPos == 1)
@@ -1253,7 +1253,7 @@ public class Stats : MonoBehaviour
                                 AI04drivetrain = AIc.GetComponent<Drivetrain>();
                                 gotAI04drivetrain = true;
                             }
-                            AI04CurPos = stats.GetCurrentCarPosition();
+                            AI04CurPos = pos;
                             if (foundAI04)
                             {
                                 if (AI04CurPos == 1)
@@ -1799,7 +1799,7 @@ public class Stats : MonoBehaviour
             {
                 PlayerPrefs.SetInt("UnlockedMissions", CurrentMission);
                 CurrentMission--;
-                PlayerPrefs.SetInt("MissionStars" + CurrentMission, 5);
+                PlayerPrefs.SetInt("MissionStars" + CurrentMission, CurStars);
                 TotalStars += CurStars;
                 PlayerPrefs.SetInt("TotalStars", TotalStars);
             }
