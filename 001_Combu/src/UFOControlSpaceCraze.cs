@@ -217,7 +217,7 @@ public class UFOControlSpaceCraze : MonoBehaviour
 			else if(PlayerPrefs.HasKey("Level05Medium"))
 			{
 				ProbabilityFactor = 5f;
-				fireRate = UnityEngine.Random.Range (1.6f, 2.0f);
+				fireRate = UnityEngine.Random.Range (2.8f, 3.2f);
 				MyHealth = 6;
 				shootrange = 27;
 			}
