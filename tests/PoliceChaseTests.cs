@@ -144,6 +144,6 @@ public class PoliceChaseTests
         Assert.Contains("  400 show AI: position (58.5, 0.5, -168.9) rotation (0.0, 15.2, 0.0) active true", clear);
 
         List<string> blocked = SceneRun.Play(Traffic);
-        Assert.Contains("  400 show AI: position (64.4, 0.5, -172.6) rotation (0.0, 17.2, 0.0) active true", blocked);
+        Assert.Contains("  400 show AI: position (68.0, 0.5, -170.7) rotation (0.0, 17.2, 0.0) active true", blocked);
     }
 }

@@ -409,10 +409,11 @@ public class AICar_Script : UnityEngine.MonoBehaviour {
             UnityEngine.Vector3 relativeObstaclePosition = this.transform.InverseTransformPoint(closestObstacle.transform.position);
             steer = relativeObstaclePosition.x / relativeObstaclePosition.magnitude;
             steerto = 1 - steer;
-            targety = this.transform.rotation.y + steerto;
+            targety = this.transform.eulerAngles.y + steerto;
             target = UnityEngine.Quaternion.Euler(0f, targety, 0f);
             this.transform.rotation = UnityEngine.Quaternion.Slerp(this.transform.rotation, target, UnityEngine.Time.deltaTime * 2f);
             motor = 1f;
+            brake = 0;
         }
         // A waypoint counts as reached within 10 units. The index wraps to 0 so the car keeps
         // lapping.
