@@ -445,7 +445,7 @@ public class Bike : MonoBehaviour {
 			tripdistance = 750;
 			BagGuyHowOften = UnityEngine.Random.Range(16.0f,26.0f);
 			if(PlayerPrefs.HasKey("VirginiaLevel3Stars") == false)
-			ShowUnlockLevelMessage = false;
+			ShowUnlockLevelMessage = true;
 			else
 			ShowStarsOnly = true;
 			}
@@ -484,7 +484,7 @@ public class Bike : MonoBehaviour {
 			tripdistance = 1100;
 			BagGuyHowOften = UnityEngine.Random.Range(10.0f,22.0f);
 			if(PlayerPrefs.HasKey("OregonLevel3Stars") == false)
-			ShowUnlockLevelMessage = false;
+			ShowUnlockLevelMessage = true;
 			else
 			ShowStarsOnly = true;
 			}
@@ -523,7 +523,7 @@ public class Bike : MonoBehaviour {
 			tripdistance = 1500;
 			BagGuyHowOften = UnityEngine.Random.Range(8.0f,16.0f);
 			if(PlayerPrefs.HasKey("MontanaLevel3Stars") == false)
-			ShowUnlockLevelMessage = false;
+			ShowUnlockLevelMessage = true;
 			else
 			ShowStarsOnly = true;
 			}
