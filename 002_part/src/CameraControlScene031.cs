@@ -27,6 +27,9 @@ public class CameraControlScene031 : MonoBehaviour {
  
     // horizontal speed of the object
     private float yVelocity = 0.0f;
+    
+    // vertical speed of the object when following down
+    private float yFollowVelocity = 0.0f;
 	
 	private bool nomorez = false;
 	private bool chasing = false;
@@ -66,9 +69,8 @@ public class CameraControlScene031 : MonoBehaviour {
 		
 		if(FollowDown == true)
 		{
-			// This shares yVelocity with the z damping above, so the two axes feed each other's
-			// velocity.
-			float newPosition1 = Mathf.SmoothDamp(transform.position.y,target.position.y + 2, ref yVelocity, smoothTime);
+			// This uses its own velocity, separate from the z damping above.
+			float newPosition1 = Mathf.SmoothDamp(transform.position.y,target.position.y + 2, ref yFollowVelocity, smoothTime);
 			transform.position = new Vector3(transform.position.x, newPosition1, transform.position.z);
 			
 			// Clamps the camera so it never drops below y = 2.199 when following the target down.
