@@ -94,6 +94,19 @@ public class PoliceChaseTests
         Assert.Contains(" 1633 load level Scene01", trace);
     }
 
+    [Fact]
+    public void ARestartTappedOnTheFrozenFirstTutorialReloadsTheLevel()
+    {
+        string firstRun = Police.Replace("        pref FirstTime True\n", "");
+        List<string> trace = SceneRun.Play(firstRun.Substring(0, firstRun.IndexOf("        set Police.Transform.position")) + """
+            touch 0 921 691 began
+            frames 1
+            touch 0 921 691 ended
+            frames 40
+            """);
+        Assert.Contains("   28 load level Scene01", trace);
+    }
+
     const string Traffic = """
         level Scene01
         object Ground pos=0,-0.5,0 scale=2000,1,2000 : BoxCollider

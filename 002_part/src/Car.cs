@@ -1741,8 +1741,8 @@ public class Car : MonoBehaviour{
 	}
 
 	public IEnumerator loadrestart() {
-		yield return new WaitForSeconds(0.5f);
 		Time.timeScale = 1;
+		yield return new WaitForSeconds(0.5f);
 		Application.LoadLevel(Application.loadedLevel);
 	}
 
