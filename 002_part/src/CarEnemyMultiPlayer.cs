@@ -253,7 +253,7 @@ public class CarEnemyMultiPlayer : MonoBehaviour {
 		float handbrakeSkid=handbrake*GetComponent<Rigidbody>().velocity.magnitude*0.1f;
 		handbrakeSkid=Mathf.Min(handbrakeSkid,1);
 		float skidding=0;
-		onGround=true;
+		onGround=false;
 		WheelDataMPEnemy[] i=wheels;
 		for (int d=0,h=i.Length; d<h; d++){
 			WheelDataMPEnemy w=i[d];
