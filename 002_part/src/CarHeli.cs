@@ -1027,7 +1027,7 @@ public class CarHeli : MonoBehaviour
 			{
 				StartCoroutine_Auto(Detonate());
 			}
-			if (collision.gameObject.tag == "Cars" && !CurrentlyInvisible && !(secondsconverted <= 5f))
+			if (collision.gameObject.tag == "Cars" && !CurrentlyInvisible && !(Time.time - curseconds <= 5f))
 			{
 				if ((bool)collision.gameObject.GetComponent<Rigidbody>())
 				{
