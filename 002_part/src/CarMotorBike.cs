@@ -1641,9 +1641,8 @@ public class CarMotorBike : MonoBehaviour
 			{
 				StartCoroutine(Detonate());
 			}
-			// Car hits are ignored while invisible and while secondsconverted is 0..5. That value
-			// is seconds within the current minute, so this window comes back every minute.
-			if (collision.gameObject.tag == "Cars" && !CurrentlyInvisible && !(secondsconverted <= 5f))
+			// Car hits are ignored while invisible and during the first 5 seconds of the run.
+			if (collision.gameObject.tag == "Cars" && !CurrentlyInvisible && !(Time.time - curseconds <= 5f))
 			{
 				if (collision.gameObject.GetComponent<Rigidbody>())
 				{
