@@ -73,7 +73,7 @@ public class RunnerTests
         Assert.Contains("  101 text myposition: Pos:2", trace);
         Assert.Contains("  106 text myposition: Pos:1", trace);
         Assert.Contains("  252 text cashearned: $500", trace);
-        Assert.Contains("  302 pref MyCash = 183", trace);
+        Assert.Contains("  302 pref MyCash = 683", trace);
         Assert.Contains("  302 log: myvalueconverted = 3", trace);
     }
 

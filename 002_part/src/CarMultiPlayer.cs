@@ -432,7 +432,7 @@ public class CarMultiPlayer : MonoBehaviour
 		if (queryUserInput)
 		{
 			seconds = (int)(Time.time - curseconds);
-			secondsconverted = (int)(Time.time % 60);
+			secondsconverted = seconds % 60;
 			minutes = seconds / 60;
 			hours = minutes / 60;
 			curtime.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, hours), ":"), minutes), ":"), secondsconverted);
@@ -614,7 +614,7 @@ public class CarMultiPlayer : MonoBehaviour
 			single = 1f;
 		}
 		float single1 = 0f;
-		onGround = true;
+		onGround = false;
 		WheelDataMP[] wheelDatumArray = wheels;
 		for (int i = 0; i < (int)wheelDatumArray.Length; i++)
 		{
@@ -953,7 +953,7 @@ public class CarMultiPlayer : MonoBehaviour
 		if (other.gameObject.tag == "Finish" && !Won && !lost)
 		{
 			// Reaching the finish earns a flat 500, then the stats reveal one line every 0.5 s.
-			CashEarned += 500;
+			AddCash(500);
 			sirensnd.GetComponent<AudioSource>().Stop();
 			bluelight.SetActive(false);
 			redlight.SetActive(false);
