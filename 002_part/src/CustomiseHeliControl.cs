@@ -321,7 +321,7 @@ public class CustomiseHeliControl : MonoBehaviour {
             PlayerPrefs.SetInt("MyCash", mycash);
             PlayerPrefs.SetInt("MyHeli", 1);
             mycars = 1;
-            truckowned02 = true;
+            MarkOwnedUpTo(1);
             owned.enabled = true;
             emitnow = true;
         } 
@@ -330,7 +330,7 @@ public class CustomiseHeliControl : MonoBehaviour {
             PlayerPrefs.SetInt("MyCash", mycash);
             PlayerPrefs.SetInt("MyHeli", 2);
             mycars = 2;
-            truckowned03 = true;
+            MarkOwnedUpTo(2);
             owned.enabled = true;
             emitnow = true;
         } 
@@ -339,7 +339,7 @@ public class CustomiseHeliControl : MonoBehaviour {
             PlayerPrefs.SetInt("MyCash", mycash);
             PlayerPrefs.SetInt("MyHeli", 3);
             mycars = 3;
-            truckowned04 = true;
+            MarkOwnedUpTo(3);
             owned.enabled = true;
             emitnow = true;
         } 
@@ -348,7 +348,7 @@ public class CustomiseHeliControl : MonoBehaviour {
             PlayerPrefs.SetInt("MyCash", mycash);
             PlayerPrefs.SetInt("MyHeli", 4);
             mycars = 4;
-            truckowned05 = true;
+            MarkOwnedUpTo(4);
             owned.enabled = true;
             emitnow = true;
         } 
@@ -357,7 +357,7 @@ public class CustomiseHeliControl : MonoBehaviour {
             PlayerPrefs.SetInt("MyCash", mycash);
             PlayerPrefs.SetInt("MyHeli", 5);
             mycars = 5;
-            truckowned06 = true;
+            MarkOwnedUpTo(5);
             owned.enabled = true;
             emitnow = true;
         }
@@ -366,7 +366,7 @@ public class CustomiseHeliControl : MonoBehaviour {
             PlayerPrefs.SetInt("MyCash", mycash);
             PlayerPrefs.SetInt("MyHeli", 6);
             mycars = 6;
-            truckowned07 = true;
+            MarkOwnedUpTo(6);
             owned.enabled = true;
             emitnow = true;
         }
@@ -377,6 +377,15 @@ public class CustomiseHeliControl : MonoBehaviour {
         }
         yield return new WaitForSeconds(0.5f);
         GetComponent<AudioSource>().volume = 0.8f;
+    }
+    private void MarkOwnedUpTo(int n) {
+        truckowned01 |= n >= 0;
+        truckowned02 |= n >= 1;
+        truckowned03 |= n >= 2;
+        truckowned04 |= n >= 3;
+        truckowned05 |= n >= 4;
+        truckowned06 |= n >= 5;
+        truckowned07 |= n >= 6;
     }
     public void Main () {}
 }
