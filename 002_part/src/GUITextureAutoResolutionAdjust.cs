@@ -27,8 +27,9 @@
 						// Square insets scale every side by width alone, so they stay square; at
 						// width 960 an inset of 40 becomes 80.
 						myx = 480 / GUITextures[j].pixelInset.x; //calculation for any resolution
+						myy = 320 / GUITextures[j].pixelInset.y;
 						mywidth = 480 / GUITextures[j].pixelInset.width;//straight forward calculation
-						GUITextures[j].pixelInset = new Rect(Screen.width / myx , Screen.width / myx ,   Screen.width / mywidth,   Screen.width / mywidth);//http://unity3d.com/support/documentation/ScriptReference/GUITexture.html
+						GUITextures[j].pixelInset = new Rect(Screen.width / myx , Screen.height / myy ,   Screen.width / mywidth,   Screen.width / mywidth);//http://unity3d.com/support/documentation/ScriptReference/GUITexture.html
 					}else{
 						// A zero offset divides to infinity and back to zero, so it stays zero.
 						myx = 480 / GUITextures[j].pixelInset.x; //calculation for any resolution
