@@ -56,7 +56,7 @@ public class GrenadeExplosionZRaidPlayer : MonoBehaviour
             // again.
             hitsomething = true;
 
-            GetComponent<AudioSource>().PlayOneShot(explode);
+            AudioSource.PlayClipAtPoint(explode, transform.position, GetComponent<AudioSource>().volume);
 
             Vector3 explosionPosition = transform.position;
             Collider[] colliders = Physics.OverlapSphere (explosionPosition, explosionRadius);
