@@ -38,8 +38,8 @@ public class Heli : MonoBehaviour {
 	}
 	
 	public IEnumerator loadrestart () {
-		yield return new WaitForSeconds(0.5f);
 		Time.timeScale = 1;
+		yield return new WaitForSeconds(0.5f);
 		Application.LoadLevel(Application.loadedLevel);
 	}
 	
