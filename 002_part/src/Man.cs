@@ -207,10 +207,9 @@ public class Man : MonoBehaviour
 			CoinsPos.z = CoinsPos.z - 70;
 			UnityEngine.Object.Instantiate(PickUpInvisible, CoinsPos, PickUpInvisible.transform.rotation);
 		}
-		else
+		else if(smashed)
 		{
-			// This cancels all three spawners while Yield is active or after a crash, not only
-			// this one.
+			// This cancels all three spawners after a crash, not only this one.
 			CancelInvoke();
 		}
 		return;
@@ -227,10 +226,9 @@ public class Man : MonoBehaviour
 			CoinsPos.z = CoinsPos.z - 70;
 			UnityEngine.Object.Instantiate(PickUpYield, CoinsPos, PickUpYield.transform.rotation);
 		}
-		else
+		else if(smashed)
 		{
-			// This cancels all three spawners while the jetpack is active or after a crash, not
-			// only this one.
+			// This cancels all three spawners after a crash, not only this one.
 			CancelInvoke();
 		}
 		return;
@@ -806,9 +804,9 @@ public class Man : MonoBehaviour
 			// so minutes becomes 2. Time.time is scaled, so time spent at timeScale 0 is not
 			// counted.
 			seconds = Convert.ToInt32((int)(Time.time - curseconds + -60 * (int)minutes));
-			// The displayed seconds come from Time.time modulo 60, not from the seconds field
-			// above.
-			secondsconverted = Convert.ToInt32((int)(Time.time % 60));
+			// The displayed seconds come from the time since Awake modulo 60, not from the
+			// seconds field above.
+			secondsconverted = Convert.ToInt32((int)((Time.time - curseconds) % 60));
 			if(seconds >= 60)
 			{
 				minutes++;
