@@ -954,6 +954,7 @@ public class PlayerControl : MonoBehaviour
 			// checks ownership.
 			helmet = 1;
 			PlayerPrefs.DeleteKey("helmet02");
+			helmet02 = false;
 			if(helmet01)
 			PlayerPrefs.SetInt("Helmet", 1);
 			else
@@ -1833,6 +1834,7 @@ public class PlayerControl : MonoBehaviour
 			items[7].SetActiveRecursively(false);
 			helmet = 1;
 			PlayerPrefs.DeleteKey("helmet02");
+			helmet02 = false;
 			if(helmet01)
 			PlayerPrefs.SetInt("Helmet", 1);
 			else
