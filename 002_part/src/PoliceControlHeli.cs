@@ -29,7 +29,11 @@ public class PoliceControlHeli : MonoBehaviour
 	public virtual void Update()
 	{
 		targetPosition = target.Target();
-		// No fixed height is set before smoothing, so the helicopter follows the target's own y.
+		// Until the game ends, a fixed height of 8 is set before smoothing.
+		if (!gameended)
+		{
+			targetPosition.y = 8;
+		}
 		dist = targetPosition.z - myTransform.position.z;
 		// After the first 5 seconds it aims 9 units ahead and tightens smoothing from 0.3 to 0.1
 		// seconds.
@@ -62,10 +66,6 @@ public class PoliceControlHeli : MonoBehaviour
 				redlight.SetActiveRecursively(true);
 				sirencolor = "Blue";
 			}
-		}
-		if (!gameended)
-		{
-			targetPosition.y = 8;
 		}
 	}
 	
