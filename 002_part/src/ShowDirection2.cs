@@ -45,7 +45,11 @@ public class ShowDirection2 : MonoBehaviour
 		CurCar = (AICar_Script[])UnityEngine.Object.FindObjectsOfType(typeof(AICar_Script));
 		// A new car is drawn only while the current one is disabled. The list is fetched again, so
 		// indices may shift between calls.
-		while (nextcar == whichcar && !CurCar[whichcar].enabled)
+		if (whichcar >= CurCar.Length)
+		{
+			whichcar = UnityEngine.Random.Range(0, CurCar.Length);
+		}
+		while (Array.Exists(CurCar, c => c.enabled) && !CurCar[whichcar].enabled)
 		{
 			whichcar = UnityEngine.Random.Range(0, CurCar.Length);
 		}
