@@ -77,8 +77,11 @@ public class kd : MonoBehaviour
 		{
 			return;
 		}
-		// Fires every missed interval at once: 3 seconds behind with fireRate 1 gives three shots
-		// in one call, fewer if the clip runs out.
+		// Intervals missed while idle are not made up: after a pause one call fires a single shot.
+		if (Time.time - fireRate > nextFireTime)
+		{
+			nextFireTime = Time.time - Time.deltaTime;
+		}
 		while (nextFireTime < Time.time && bulletsLeft != 0)
 		{
 			FireOneShot();
@@ -98,6 +101,8 @@ public class kd : MonoBehaviour
 			}
 			if ((bool)hitParticles)
 			{
+				hitParticles.transform.position = hit.point;
+				hitParticles.transform.rotation = Quaternion.FromToRotation(Vector3.up, hit.normal);
 				hitParticles.Emit();
 			}
 			hit.collider.SendMessageUpwards("ApplyDamage", damage, SendMessageOptions.DontRequireReceiver);
