@@ -787,7 +787,7 @@ public class MarineShooterFlamewithKI : MonoBehaviour {
 		
 		MyAnimation.wrapMode=WrapMode.Once;
 		
-		GetComponent<AudioSource>().PlayOneShot(DieSound);
+		AudioSource.PlayClipAtPoint(DieSound, Tr.position, GetComponent<AudioSource>().volume);
 							
 		Player.SendMessage("CoinCollect",EarnCoinValue, SendMessageOptions.DontRequireReceiver); 
 		

@@ -705,7 +705,7 @@ public class MarineShooterwithTwoKI : MonoBehaviour {
 	void PlayDead() {
 		MyAnimation.wrapMode = WrapMode.Once;
 		
-		MyAudio.PlayOneShot(DieSound);
+		AudioSource.PlayClipAtPoint(DieSound, Tr.position, MyAudio.volume);
 		Player.SendMessage("CoinCollect", EarnCoinValue, SendMessageOptions.DontRequireReceiver);
 		Player.SendMessage("Kills", SendMessageOptions.DontRequireReceiver);
 		

@@ -525,7 +525,7 @@ public class SoldierControlZRaid : MonoBehaviour {
 			}
 			
 			Health = 0;
-			GetComponent<AudioSource>().PlayOneShot(DieSound);
+			AudioSource.PlayClipAtPoint(DieSound, Tr.position, GetComponent<AudioSource>().volume);
 			Player.SendMessage("CoinCollect", EarnCoinValue);
 			Player.SendMessage("Kills");
 			// The ragdoll lasts 10 s. This object is hidden at once and destroyed 1 s later.

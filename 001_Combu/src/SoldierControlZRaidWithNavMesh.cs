@@ -426,7 +426,7 @@ public class SoldierControlZRaidWithNavMesh : MonoBehaviour {
 			var myRagdollObject = myGORagDoll.gameObject.GetComponentInChildren<Rigidbody>();
 
 			Health = 0;
-			GetComponent<AudioSource>().PlayOneShot(DieSound);
+			AudioSource.PlayClipAtPoint(DieSound, Tr.position, GetComponent<AudioSource>().volume);
 
 			Player.SendMessage("CoinCollect", EarnCoinValue);
 			Player.SendMessage("Kills");

@@ -37,7 +37,7 @@
 
 		public IEnumerator Explode(){ 
 			yield return new WaitForSeconds(3);
-			GetComponent<AudioSource>().PlayOneShot(explode);
+			AudioSource.PlayClipAtPoint(explode, transform.position, GetComponent<AudioSource>().volume);
 
 			Vector3 explosionPosition = transform.position;
 			// Radius 20 world units; an object with several colliders inside gets one message per

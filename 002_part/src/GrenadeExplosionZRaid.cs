@@ -58,7 +58,7 @@ public class GrenadeExplosionZRaid : MonoBehaviour
                                 // timer can still call it before the Destroy takes effect.
                                 if (hitsomething == false)
                                 {
-                                    GetComponent<AudioSource> ().PlayOneShot (explode);
+                                    AudioSource.PlayClipAtPoint (explode, transform.position, GetComponent<AudioSource> ().volume);
 
                                     Vector3 explosionPosition = transform.position;
                                     Collider[] colliders = Physics.OverlapSphere (explosionPosition, explosionRadius);
@@ -88,7 +88,7 @@ public class GrenadeExplosionZRaid : MonoBehaviour
          yield return new WaitForSeconds(3);
          if (hitsomething == false)
             {
-                GetComponent<AudioSource>().PlayOneShot(explode); 
+                AudioSource.PlayClipAtPoint(explode, transform.position, GetComponent<AudioSource>().volume); 
 
                 Vector3 explosionPosition = transform.position;
                 Collider[] colliders = Physics.OverlapSphere (explosionPosition, explosionRadius);

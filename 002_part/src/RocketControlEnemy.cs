@@ -55,7 +55,7 @@ public class RocketControlEnemy : MonoBehaviour
 
 	public virtual void Explode()
 	{
-		GetComponent<AudioSource>().PlayOneShot(explode);
+		AudioSource.PlayClipAtPoint(explode, transform.position, GetComponent<AudioSource>().volume);
 		Vector3 position = transform.position;
 		Collider[] array = Physics.OverlapSphere(position, explosionRadius);
 		Collider collider = null;
@@ -84,7 +84,7 @@ public class RocketControlEnemy : MonoBehaviour
 	public virtual System.Collections.IEnumerator ExplodeinTime()
 	{
 		yield return new WaitForSeconds((float)3);
-		GetComponent<AudioSource>().PlayOneShot(explode);
+		AudioSource.PlayClipAtPoint(explode, transform.position, GetComponent<AudioSource>().volume);
 		Vector3 vector = transform.position;
 		Collider[] array = Physics.OverlapSphere(vector, explosionRadius);
 		Collider collider = null;

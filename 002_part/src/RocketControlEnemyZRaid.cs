@@ -51,7 +51,7 @@ public class RocketControlEnemyZRaid : MonoBehaviour
                 {
                     hitsomething = true;
                
-                    GetComponent<AudioSource> ().PlayOneShot (explode);
+                    AudioSource.PlayClipAtPoint (explode, transform.position, GetComponent<AudioSource> ().volume);
 
                     Vector3 explosionPosition = transform.position;
                     Collider[] colliders = Physics.OverlapSphere (explosionPosition, explosionRadius);
@@ -79,7 +79,7 @@ public class RocketControlEnemyZRaid : MonoBehaviour
                  if (hitsomething == false)
                     {
                         hitsomething = true;
-                        GetComponent<AudioSource>().PlayOneShot(explode); 
+                        AudioSource.PlayClipAtPoint(explode, transform.position, GetComponent<AudioSource>().volume); 
 
                         Vector3 explosionPosition = transform.position;
                         Collider[] colliders = Physics.OverlapSphere (explosionPosition, explosionRadius);
