@@ -462,6 +462,8 @@ public class AlienControlMercenary : MonoBehaviour
         PlayerCloseBy = false;
         Dead = false;
         gotSpoted = false;
+        CancelInvoke("CheckForPlayer");
+        InvokeRepeating("CheckForPlayer", 1, 1);
     }
 
 }

@@ -419,5 +419,7 @@ public class AlienFlyingControlMercenary : MonoBehaviour
         PlayerCloseBy = false;
         Dead = false;
         gotSpoted = false;
+        CancelInvoke("CheckForPlayer");
+        InvokeRepeating("CheckForPlayer", 1, 1);
     }
 }

@@ -284,14 +284,15 @@ public class AlienMarterControlMercenary : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Respawn does not restart the CheckForPlayer polling. Only DetectedPlayerNow can set
-	/// PlayerCloseBy again.
+	/// Respawn restarts the CheckForPlayer polling, so the alien can spot the player again.
 	/// </summary>
 	void Respawn ()
 	{
 		PlayerCloseBy = false;
 		Dead = false;
 		gotSpoted = false;
+		CancelInvoke("CheckForPlayer");
+		InvokeRepeating("CheckForPlayer", 1, 1);
 	}
 	
 }

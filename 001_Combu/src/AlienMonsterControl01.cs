@@ -403,6 +403,8 @@ public class AlienMonsterControl01 : MonoBehaviour
 		PlayerCloseBy = false;
 		Dead = false;
 		gotSpoted = false;
+		CancelInvoke("CheckForPlayer");
+		InvokeRepeating("CheckForPlayer", 1, 1);
 	}
 	
 }

@@ -329,6 +329,8 @@ public class TrollControl : MonoBehaviour
 		PlayerCloseBy = false;
 		Dead = false;
 		gotSpoted = false;
+		CancelInvoke("CheckForPlayer");
+		InvokeRepeating("CheckForPlayer", 1f, 1f);
 	}
 	
 }
