@@ -697,6 +697,10 @@ if (Dead == false) {
 		PlayerShotAtMe = false;
 		Dead = false;
 		gotSpoted = false;
+		FarAttack = false;
+		FarAttackInProgress = false;
+		CloseAttackInProgress = false;
+		takingDamage = false;
 		CancelInvoke("CheckForPlayer");
 		InvokeRepeating("CheckForPlayer",1,1);
 	}

@@ -897,6 +897,10 @@ public class MarineShooterFlamewithKI : MonoBehaviour {
 		
 		Dead=false;
 		gotSpoted=false;
+		FarAttack=false;
+		FarAttackInProgress=false;
+		CloseAttackInProgress=false;
+		takingDamage=false;
 		
 		CancelInvoke("CheckForPlayer");
 		InvokeRepeating("CheckForPlayer",1,1);

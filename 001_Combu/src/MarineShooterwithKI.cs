@@ -731,6 +731,10 @@ public class MarineShooterwithKI : MonoBehaviour {
 		PlayerShotAtMe = false;
 		Dead = false;
 		gotSpoted = false;
+		FarAttack = false;
+		FarAttackInProgress = false;
+		CloseAttackInProgress = false;
+		takingDamage = false;
 		CancelInvoke("CheckForPlayer");
 		InvokeRepeating("CheckForPlayer",1,1);
 	}
