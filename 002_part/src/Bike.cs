@@ -1771,9 +1771,10 @@ public class Bike : MonoBehaviour {
 	
 	public virtual IEnumerator loadrestart ()
 	{
-		yield return new WaitForSeconds(0.5f);
-		// timeScale is restored before loading because it persists across scenes.
+		// timeScale is restored before the wait, which runs in scaled time, and it persists
+		// across scenes.
 		Time.timeScale = 1.0f;
+		yield return new WaitForSeconds(0.5f);
 		Application.LoadLevel(Application.loadedLevel) ;
 	}
 

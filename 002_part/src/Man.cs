@@ -1627,8 +1627,8 @@ public class Man : MonoBehaviour
 	}
 	public virtual IEnumerator loadrestart()
 	{
-		yield return new WaitForSeconds(0.5F);
 		Time.timeScale = 1;
+		yield return new WaitForSeconds(0.5F);
 		Application.LoadLevel(Application.loadedLevel);
 	}
 	public virtual void Main()
