@@ -760,7 +760,7 @@ public class Bike : MonoBehaviour {
 		
 		
 		seconds = (int)(Time.time - curseconds - 60*minutes);
-		secondsconverted = (int)(Time.time%60) ;
+		secondsconverted = (int)((Time.time - curseconds)%60) ;
 		
 		if(seconds>=60)
 		minutes++ ;

@@ -738,9 +738,9 @@ public class Car : MonoBehaviour{
         }
 		if (queryUserInput) {
 			// seconds counts from scene start with the completed minutes removed; a minute is
-			// added when it reaches 60. The text shows Time.time modulo 60.
+			// added when it reaches 60. The text shows the time since scene start modulo 60.
 			seconds = (int)(Time.time - curseconds - (60 * minutes));
-			secondsconverted = (int)(Time.time % 60);
+			secondsconverted = (int)((Time.time - curseconds) % 60);
 
 			if (seconds >= 60){
 				minutes = minutes + 1;

@@ -752,7 +752,7 @@ public class Heli : MonoBehaviour {
 		
 		if (queryUserInput) {
 			seconds = (int)(Time.time-curseconds - (60 * minutes));
-			secondsconverted = (int)(Time.time % 60); 
+			secondsconverted = (int)((Time.time - curseconds) % 60); 
 			if (seconds>=60) {
 				minutes++;
 			}

@@ -528,9 +528,8 @@ public class PlayerControl : MonoBehaviour
 		// reaches 60, minutes goes up, and the next frame's subtraction brings seconds back under
 		// 60.
 		seconds = (int) (Time.time - curseconds - 60 * minutes);
-    	// The displayed seconds come from Time.time modulo 60, not from the baseline, so after a
-    	// reload they do not start at zero.
-    	secondsconverted = (int) (Time.time % 60);
+    	// The displayed seconds count from the same baseline, modulo 60.
+    	secondsconverted = (int) ((Time.time - curseconds) % 60);
     	if (seconds >= 60)
     	minutes ++;
 		if (minutes >= 60)
