@@ -37,6 +37,8 @@ public class CameraControlScene013 : MonoBehaviour
 
 	private float yVelocity;
 
+	private float yFollowVelocity;
+
 	private bool nomorez;
 
 	private bool chasing;
@@ -87,9 +89,8 @@ public class CameraControlScene013 : MonoBehaviour
 		((Component)this).transform.position = new Vector3(((Component)this).transform.position.x, ((Component)this).transform.position.y, num);
 		if (FollowDown)
 		{
-			// Shares yVelocity with the z damp above, so the two axes disturb each other's damping
-			// state each frame.
-			float num2 = Mathf.SmoothDamp(((Component)this).transform.position.y, target.position.y + 2f, ref yVelocity, smoothTime);
+			// Uses its own velocity, separate from the z damp above.
+			float num2 = Mathf.SmoothDamp(((Component)this).transform.position.y, target.position.y + 2f, ref yFollowVelocity, smoothTime);
 			((Component)this).transform.position = new Vector3(((Component)this).transform.position.x, num2, ((Component)this).transform.position.z);
 			// Floor for the descent: y never ends a frame below 2.199 while following down.
 			if (!(((Component)this).transform.position.y >= 2.199f))

@@ -37,6 +37,8 @@ public class CameraControlScene022 : MonoBehaviour
 
 	private float yVelocity;
 
+	private float yFollowVelocity;
+
 	private bool nomorez;
 
 	private bool chasing;
@@ -88,9 +90,8 @@ public class CameraControlScene022 : MonoBehaviour
 		((Component)this).transform.position = new Vector3(((Component)this).transform.position.x, ((Component)this).transform.position.y, num);
 		if (FollowDown)
 		{
-			// The y damp reuses yVelocity from the z damp, so velocity from one axis carries into
-			// the other within the same frame.
-			float num2 = Mathf.SmoothDamp(((Component)this).transform.position.y, target.position.y + 2f, ref yVelocity, smoothTime);
+			// The y damp keeps its own velocity, separate from the z damp.
+			float num2 = Mathf.SmoothDamp(((Component)this).transform.position.y, target.position.y + 2f, ref yFollowVelocity, smoothTime);
 			((Component)this).transform.position = new Vector3(((Component)this).transform.position.x, num2, ((Component)this).transform.position.z);
 			// Clamp keeps the camera at or above 2.199 while descending with the target.
 			if (!(((Component)this).transform.position.y >= 2.199f))
