@@ -278,7 +278,7 @@ public class CustomiseBikeControl : MonoBehaviour
             PlayerPrefs.SetInt("MyCash", this.mycash);
             PlayerPrefs.SetInt("MyBike", 1);
             this.mycars = 1;
-            this.truckowned02 = true;
+            this.MarkOwnedUpTo(1);
             this.owned.enabled = true;
             this.emitnow = true;
             this.fireworks.Emit();
@@ -290,7 +290,7 @@ public class CustomiseBikeControl : MonoBehaviour
             PlayerPrefs.SetInt("MyCash", this.mycash);
             PlayerPrefs.SetInt("MyBike", 2);
             this.mycars = 2;
-            this.truckowned03 = true;
+            this.MarkOwnedUpTo(2);
             this.owned.enabled = true;
             this.emitnow = true;
             this.fireworks.Emit();
@@ -302,7 +302,7 @@ public class CustomiseBikeControl : MonoBehaviour
             PlayerPrefs.SetInt("MyCash", this.mycash);
             PlayerPrefs.SetInt("MyBike", 3);
             this.mycars = 3;
-            this.truckowned04 = true;
+            this.MarkOwnedUpTo(3);
             this.owned.enabled = true;
             this.emitnow = true;
             this.fireworks.Emit();
@@ -314,7 +314,7 @@ public class CustomiseBikeControl : MonoBehaviour
             PlayerPrefs.SetInt("MyCash", this.mycash);
             PlayerPrefs.SetInt("MyBike", 4);
             this.mycars = 4;
-            this.truckowned05 = true;
+            this.MarkOwnedUpTo(4);
             this.owned.enabled = true;
             this.emitnow = true;
             this.fireworks.Emit();
@@ -327,6 +327,15 @@ public class CustomiseBikeControl : MonoBehaviour
         }
         yield return new WaitForSeconds(0.5f);
         this.GetComponent<AudioSource>().volume = 0.8f;
+    }
+    
+    private void MarkOwnedUpTo(int n)
+    {
+        this.truckowned01 |= n >= 0;
+        this.truckowned02 |= n >= 1;
+        this.truckowned03 |= n >= 2;
+        this.truckowned04 |= n >= 3;
+        this.truckowned05 |= n >= 4;
     }
     
 }
