@@ -65,7 +65,7 @@ public class CameraDeviceSizeProspective : MonoBehaviour {
 		}
 		else if(DeviceNum==2)
 		{
-			if(MyCamera.fieldOfView>=iPhoneCameraSize-10)
+			if(MyCamera.fieldOfView>=iPhoneCameraSize-10f*iPhoneCameraSize/iPadCameraSize)
 			{
 				MyCamera.fieldOfView=MyCamera.fieldOfView-0.1f;
 			}
