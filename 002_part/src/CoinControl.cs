@@ -32,7 +32,7 @@ public class CoinControl : MonoBehaviour
         this.Player = (Transform)GameObject.FindGameObjectWithTag("Player").GetComponent(typeof(Transform));
         if (this.IsMine)
         {
-            this.MyTr.rotation = Quaternion.Euler(0f, (float)UnityEngine.Random.Range(0, 360), 0f);
+            this.MyTr.rotation = Quaternion.Euler(0f, UnityEngine.Random.Range(0, 360), 0f);
         }
         // Detaching keeps the coin in place in world space, so a moving spawner no longer carries
         // it along.
