@@ -60,6 +60,21 @@ public class ShooterLevelTests
         Assert.Contains("  382 pref Cash = 51", trace);
     }
 
+    [Fact]
+    public void TheEnergyZapDealsItsOwnDamageFromTheFirstShot()
+    {
+        List<string> trace = SceneRun.Play(SceneRun.ShooterLevel("Scene03", "0,2,-10", "0,0,0") + """
+        object Zombie tag=Zombie pos=0,1,8 : CharacterController NavMeshAgent Animation FirstPersonControlZombieRaid
+        set Zombie.FirstPersonControlZombieRaid.MyAnim @Zombie.Animation
+        set Zombie.FirstPersonControlZombieRaid.ZombieType 1
+        frames 5
+        call Player.CameraControlZombieRaid.ChangeWeapon 8
+        call Player.CameraControlZombieRaid.TriggerShoot true
+        frames 1
+""");
+        Assert.Contains("    5 animation Zombie plays crawlDeath", trace);
+    }
+
     const string Tutorial = """
         level Scene01
         object Left inactive

@@ -216,8 +216,8 @@ public class CameraControlZombieRaid : MonoBehaviour
 					ShootBazoca ();
 				else if (Weapon == 8)
 				{
-					StartCoroutine (ShootEnergy ());
 					WeaponDamage = 10;				
+					StartCoroutine (ShootEnergy ());
 				}
 			}
 		}
