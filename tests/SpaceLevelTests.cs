@@ -34,4 +34,19 @@ public class SpaceLevelTests
         Assert.Contains("  702 text CashLabel: Got 7 Coins", trace);
         Assert.Contains("  702 text Smashes: 1 kills", trace);
     }
+
+    [Fact]
+    public void ASaucersRifleHurtsThePlayerInRange()
+    {
+        List<string> trace = SceneRun.Play(SceneRun.ShooterLevel("Scene09", "5,1,-15", "0,90,0") + """
+        object Ship tag=PlayerCar
+        object Saucer tag=Zombie pos=5,1,0 : BoxCollider AudioSource UFOControlSpaceCraze
+        set Saucer.UFOControlSpaceCraze.Bazoca Rifle
+        set Saucer.UFOControlSpaceCraze.shootrange 20
+        set Saucer.UFOControlSpaceCraze.DamageValue 3
+        set Saucer.UFOControlSpaceCraze.ProbabilityFactor -1
+        frames 154
+""");
+        Assert.Contains("  153 bar TurboBar: 0.7", trace);
+    }
 }

@@ -79,6 +79,7 @@ public class UFOControlSpaceCraze : MonoBehaviour
 			Tr = transform;
 			// Health counts damage taken and is compared against MyHealth.
 			Health = 0;
+			DamageRange = 15f;
 		g = UnityEngine.Random.Range (0, 10);
 		
 		// The first difficulty key found wins, checked Hard, Medium, then Easy. With no key the
