@@ -77,6 +77,17 @@ public class RunnerTests
         Assert.Contains("  302 log: myvalueconverted = 3", trace);
     }
 
+    [Fact]
+    public void TheRemoteWinsBonusIsTheShareOfCarsDestroyed()
+    {
+        string win = Race.Replace("        trigger Player Finish\n", "        send Player CarDamaged\n        send Player WinNow won\n");
+        List<string> trace = SceneRun.Play(win.Replace("        touch 0", "        object Rival1 tag=Cars\n        object Rival2 tag=Cars\n        touch 0"));
+        Assert.Contains("  301 text bonus: $8333", trace);
+        Assert.Contains("  301 pref MyCash = 8433", trace);
+        // With no tagged car the win divides by no zero, and its stats end.
+        Assert.Contains("  301 enabled stars.GUITexture true", SceneRun.Play(win));
+    }
+
     const string HeliRunner = """
         level HeliRunner
         object MainCamera tag=MainCamera : Camera AudioSource Animation CameraControlPolice

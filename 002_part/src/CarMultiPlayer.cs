@@ -1020,9 +1020,9 @@ public class CarMultiPlayer : MonoBehaviour
 			totaltime.enabled = true;
 			yield return new WaitForSeconds(0.5f);
 			GetComponent<AudioSource>().PlayOneShot(scorecount);
-			bonus.text = RuntimeServices.op_Addition("$", carsleft / cars * 100000 / seconds);
+			bonus.text = RuntimeServices.op_Addition("$", carsleft * 100000 / Math.Max(cars, 1) / seconds);
 			bonus.enabled = true;
-			CarMultiPlayer.Cash = CarMultiPlayer.Cash + carsleft / cars * 100000 / seconds;
+			CarMultiPlayer.Cash = CarMultiPlayer.Cash + carsleft * 100000 / Math.Max(cars, 1) / seconds;
 			PlayerPrefs.SetInt("MyCash", CarMultiPlayer.Cash);
 			FinishFireWorks.Emit();
 			GetComponent<AudioSource>().PlayOneShot(FinishFireWorksSND);
